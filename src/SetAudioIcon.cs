@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SetAudioIcon : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+
+	void Update () 
+	{
+	}
+}

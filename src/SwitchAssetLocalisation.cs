@@ -1,0 +1,88 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SwitchAssetLocalisation : MonoBehaviour {
+
+	public enum BaseAssetType{Image, SpriteRenderer, Text};
+	public BaseAssetType assetType;
+
+	private string baseAssetPath = "localisation/graphics/";
+	public Image i;
+	public SpriteRenderer s;
+	public Text t;
+
+	public string keyValue;
+	private LocalisationData.Languages activeLanguage;
+	public bool trackLanguageChanges = true;
+
+	/// <summary>
+	/// Subscribes on enable and unsubscribes on disable. trackLanguageChanges must not change while
+	/// the object is enabled, or the two calls stop matching.
+	/// </summary>
+	void OnEnable()
+	{
+		if(trackLanguageChanges)
+			LocalisationController.LanguageChanged += CheckLanguage;
+		CheckLanguage();
+	}
+
+	public void Clear(){
+	}
+
+	private void CheckLanguage()
+	{
+
+		LocalisationData.Languages newLanguage = LocalisationController.Instance.ReturnActiveLanguage();
+		activeLanguage = newLanguage;
+		switch (assetType) {
+			case BaseAssetType.Image:
+				UpdateImage();
+				break;
+			case BaseAssetType.SpriteRenderer:
+				UpdateSprite();
+				break;
+			case BaseAssetType.Text:
+				UpdateText();
+				break;
+		}
+	}
+
+	private Sprite GetSprite(string p)
+	{
+		// Loads from Resources under baseAssetPath. A missing asset gives null, which clears the
+		// sprite.
+		Object i = Resources.Load(baseAssetPath + p, typeof(Sprite));
+		return i as Sprite;
+	}
+
+	void OnDisable()
+	{
+		if(trackLanguageChanges)
+			LocalisationController.LanguageChanged -= CheckLanguage;
+	}
+
+	private void UpdateImage()
+	{
+		string imageKey = ReturnData(keyValue);
+		i.sprite = GetSprite(imageKey);
+	}
+
+	private void UpdateText()
+	{
+		string textKey = ReturnData(keyValue);
+		// The localised text is always shown in upper case.
+		t.text = textKey.ToUpper();
+	}
+
+	private void UpdateSprite()
+	{
+		string spriteKey = ReturnData(keyValue);
+		s.sprite = GetSprite(spriteKey);
+	}
+
+	private string ReturnData(string k)
+	{
+		return SmartLocalization.LanguageManager.Instance.GetTextValue(k);
+	}
+	
+}
