@@ -1,0 +1,1 @@
+public static class ConversionsScene { public static void Build() { } }

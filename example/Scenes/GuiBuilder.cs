@@ -1,0 +1,1 @@
+public static class GuiBuilder { public static void Build() { } }

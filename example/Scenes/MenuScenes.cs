@@ -1,0 +1,1 @@
+public static class MenuScenes { public static void BuildSplash() { } public static void BuildMainMenu() { } }

@@ -1,0 +1,1 @@
+public static class PassingTargetsScene { public static void Build() { } }

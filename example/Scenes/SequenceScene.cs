@@ -1,0 +1,1 @@
+public static class SequenceScene { public static void Build() { } }
