@@ -65,6 +65,10 @@ public class CanvasManager : MonoBehaviour {
     }
 
     public void AddNewUIElement(GameObject g) {
+        if (mainCanvas == null) {
+            GetCanvas();
+        }
+        ParentNewUIElement(g.transform);
     }
 
     public void ParentNewUIElement(Transform t) {

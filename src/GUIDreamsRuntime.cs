@@ -54,8 +54,7 @@ public class GUIDreamsRuntime : MonoBehaviour {
                 AnimateScale(animData.scale, animData.time, animData.delay, animData.easing, gameObjectReference, animData.loop, animData.looptype, animData.loopCount);
                 break;
             case GUIElement.AnimationEventType.Alpha:
-                // AnimateAlpha has an empty body, so Alpha events have no effect.
-                AnimateAlpha(animData.alphaTo, animData.time, animData.delay, animData.easing);
+                AnimateAlpha(animData.alphaTo, animData.time, animData.delay, animData.easing, gameObjectReference);
                 break;
             case GUIElement.AnimationEventType.PlayLocalPFX:
                 // Plays at once and ignores animData.delay, unlike the canvas effect cases.
@@ -323,7 +322,8 @@ public class GUIDreamsRuntime : MonoBehaviour {
         }
     }
 
-    void AnimateAlpha(float to, float time, float delay, LeanTweenType easing) {
+    void AnimateAlpha(float to, float time, float delay, LeanTweenType easing, GameObject gameObjectReference) {
+        LeanTween.alpha(gameObjectReference, to, time).setDelay(delay).setEase(easing);
     }
 
     /// <summary>

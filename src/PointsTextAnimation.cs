@@ -13,10 +13,12 @@ public class PointsTextAnimation : MonoBehaviour {
 	
 	public void AnimateIn () 
 	{	
+		LeanTween.scale(gameObject, Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutSine);
 	}
 
 	public void AnimateOut () 
 	{	
+		LeanTween.scale(gameObject, Vector3.zero, 0.5f).setEase(LeanTweenType.easeInOutSine);
 	}
 	
 	void Update () {

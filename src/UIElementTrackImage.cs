@@ -42,9 +42,7 @@ public class UIElementTrackImage : MonoBehaviour {
 		// Uses the target's world position plus offsets.
 		float offY = target.position.y + offsets.y ;
 		Vector3 newPos = new Vector3(target.position.x + offsets.x, offY);
-		// Translate moves relative to the current position, so each call adds the offset again
-		// rather than placing the element at it.
-		thisTransform.Translate(newPos);
+		thisTransform.position = newPos;
 	}
 
 

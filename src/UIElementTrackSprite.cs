@@ -25,10 +25,7 @@ public class UIElementTrackSprite : MonoBehaviour {
 		offsets = newOffsets;
 	}
 
-	/// <summary>
-	/// This handler is not spelled OnEnable, so Unity does not call it.
-	/// </summary>
-	void OnEable()
+	void OnEnable()
 	{
 		Debug.Log ("On Enable");
 		SetPos();

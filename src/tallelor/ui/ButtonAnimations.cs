@@ -213,10 +213,12 @@ namespace tallelor.ui
 
 		private void PlayInAudio()
 		{
+			MasterAudio.PlaySound(this.buttonInAudio);
 		}
 
 		private void PlayOutAudio()
 		{
+			MasterAudio.PlaySound(this.buttonOutAudio);
 		}
 
 		public void DeActivateAllConnectedRadioButtons()
