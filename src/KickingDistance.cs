@@ -36,6 +36,6 @@ public class KickingDistance : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-	
+		distanceText.text = Vector3.Distance(transform.position, targetPosition.position).ToString("0");
 	}
 }

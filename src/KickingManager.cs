@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class KickingManager : MiniGame {
+public class KickingManager : SimpleMiniGameController {
 
 	public Transform ballStartPosition;
 	public Transform targetPosition;
@@ -28,19 +28,17 @@ public class KickingManager : MiniGame {
 	
 	void Start()
 	{
-		// Every player switch starts that player's next attempt.
-		PlayerSwitched += NewAttempt;
-
 		// The default follow distance and height are saved once so that CreateNewBall can restore
 		// them after the score view changes them.
 		cameraDistance = smoothFollow.distance;
 		cameraHeight = smoothFollow.height;
 
-		guiController.ShowPlayerSelectScreen();
+		gui.ShowPlayerSelectScreen();
 		SetMiniGameController(gameObject);
 	}
 	
-	public void NewAttempt()
+	// Every player switch starts that player's next attempt.
+	public override void PlayerSwitched()
 	{
 		DisplayPlayerDetails();
 		CreateNewBall();		
@@ -67,23 +65,28 @@ public class KickingManager : MiniGame {
 		foreach(Material mat in scoreMaterials){
 			mat.color = playerColours[currentPlayerIndex];
 		}
-		guiController.ShowNotificationBanner("ShowAndHideNotificationBanner", "Player " + intToWord(currentPlayerIndex), "Attempt " + intToWord(players[currentPlayerIndex].attempts));
-		guiController.UpdateInGameScores();
-		guiController.ShowInGameScores();
+		gui.ShowNotificationBanner("ShowAndHideNotificationBanner", "Player " + intToWord(currentPlayerIndex), "Attempt " + intToWord(players[currentPlayerIndex].attempts));
+		gui.UpdateInGameScores();
+		gui.ShowInGameScores();
 	}
 	
-	public override void AttemptStarted(){
+	public void AttemptStarted(){
 		Debug.Log ("Attempt Started");
-		guiController.HideInGameScores();
+		gui.HideInGameScores();
 	}
 	
 	public override void BallFlicked(){
 		Debug.Log ("Ball Flicked");
-		guiController.HideInGameScores();
+		gui.HideInGameScores();
 	}
 	
 	public void CurrentAttemptComplete(){
 		CheckScore();		
+	}
+
+	// The ball's end of attempt (a ball action set to EndOfAttempt) scores it.
+	public override void AttemptComplete(){
+		CurrentAttemptComplete();
 	}
 	
 	private void CheckScore(){
@@ -113,6 +116,21 @@ public class KickingManager : MiniGame {
 		Invoke("ApplyPoints",1.5f);
 	}	
 	
+	private GameObject ballInPlay;
+	private SimpleMiniGameController miniGameController;
+
+	// The controller that each new ball reports to.
+	private void SetMiniGameController(GameObject controllerObject){
+		miniGameController = controllerObject.GetComponent<SimpleMiniGameController>();
+	}
+
+	// The new ball gets its controller and waits for a flick.
+	private void StartMiniGame(){
+		SetControllerOnNewBall(miniGameController, ballInPlay);
+		ballInPlay.GetComponent<Ball>().SetupBall();
+		AttemptStarted();
+	}
+	
 	private GameObject GeNewBall(){
 		GameObject ball = Instantiate(ballPrefab) as GameObject;
 		ball.transform.position = ballStartPosition.position;
@@ -124,7 +142,6 @@ public class KickingManager : MiniGame {
 	void Update(){
 		if (Input.GetKeyUp ("p")) {
 			Debug.Log ("New Game");
-			StartNewGame();
 		}
 		if(Input.GetKeyUp ("n")){
 			SortPlayerOrder();

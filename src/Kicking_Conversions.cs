@@ -223,7 +223,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 
 	        ResetCamera();
 
-	        time = true;
+	        time = numberOfPlayers == NumberOfPlayers.One;
 
 	        gui.HideNotificationBanner();
 
@@ -236,7 +236,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 	        {
 	            difficulty = 1;
 	        }
-	        else if (correctAnswers > 8)
+	        else if (correctAnswers > 7)
 	        {
 	            difficulty = 2;
 	        }
@@ -441,7 +441,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 
         // Each player's kicks are counted against gameEndCondition. The first player to reach it
         // ends the game for everyone.
-        if (numberOfPlayers != NumberOfPlayers.OnePlayer)
+        if (numberOfPlayers != NumberOfPlayers.One)
         {
             //if the players attempts is greater than the game end condition then end the game
             if (players[currentPlayerIndex].attempts >= gameEndCondition)
@@ -496,7 +496,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 
         ShowingPlayerScores();
 
-        if (numberOfPlayers == NumberOfPlayers.OnePlayer)
+        if (numberOfPlayers == NumberOfPlayers.One)
         {
             gui.HideQuestionsForGameComplete();
             gui.HideInGameScores();
@@ -569,7 +569,7 @@ public class Kicking_Conversions : SimpleMiniGameController
     //Controls where the new kicking position should be
 	void ChooseNewKickingPosition()
 	{
-		if (numberOfPlayers == NumberOfPlayers.OnePlayer)
+		if (numberOfPlayers == NumberOfPlayers.One)
 		{
 			// Single player tiers by kicks taken: 0 to 3 easy, 4 to 7 medium, 8 and up hard.
 			if (players[currentPlayerIndex].convAttempts <= 3)
@@ -607,7 +607,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 	{
 		Debug.Log("Player Selected");
 
-		if (numberOfPlayers == NumberOfPlayers.OnePlayer)
+		if (numberOfPlayers == NumberOfPlayers.One)
 		{
             //When in single player mode, this fixes bug of more than 1 added to combo on while first attempt is waiting to begin
             for (int i = 0; i < players.Count; i++)
@@ -639,7 +639,7 @@ public class Kicking_Conversions : SimpleMiniGameController
         // also raised on success, so it counts every kick taken.
         players[currentPlayerIndex].attempts++;
 
-		if (numberOfPlayers == NumberOfPlayers.OnePlayer)
+		if (numberOfPlayers == NumberOfPlayers.One)
 		{
 			if (MultiplierChanged != null)
 			{
@@ -668,7 +668,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 
         // ShowQuestion, DisplayPlayerDetails, ShowWinnerScreen and ApplyPoints are invoked by
         // name. Renaming any of them silently stops these calls.
-        Invoke("ShowQuestion", 1);
+        Invoke(numberOfPlayers == NumberOfPlayers.One ? "ShowQuestion" : "NextAction", 1);
     }
 
     //The time bonus is fired if the ball passes through a star - called from the star script on trigger collision
@@ -731,7 +731,7 @@ public class Kicking_Conversions : SimpleMiniGameController
         hitLocationTransform.position = ballInPlayTransform.position;
         hitlocationPFX.Play();
 
-        if (numberOfPlayers == NumberOfPlayers.OnePlayer)
+        if (numberOfPlayers == NumberOfPlayers.One)
 		{
 			playerCombos[currentPlayerIndex]++;
 
@@ -761,7 +761,7 @@ public class Kicking_Conversions : SimpleMiniGameController
         
         gui.HideInGameScores();
         gui.HideWindicator();
-        Invoke("ShowQuestion", 1);
+        Invoke(numberOfPlayers == NumberOfPlayers.One ? "ShowQuestion" : "NextAction", 1);
     
 		// Raised after the 1.25 s wait but before ShowQuestion runs 1 s later. This means the next
 		// ChooseNewKickingPosition sees the new count.
@@ -816,12 +816,12 @@ public class Kicking_Conversions : SimpleMiniGameController
 
         gui.SetScoreDescription("label_score");
 
-        if (numberOfPlayers != NumberOfPlayers.OnePlayer)
+        if (numberOfPlayers != NumberOfPlayers.One)
         {
             ChooseMultiplayerPositions();
             // Multiplayer sets its own gameEndCondition here. The single player value comes from
             // the base controller.
-            gameEndCondition = 30;
+            gameEndCondition = 5;
             gui.SetTimerDescription("label_round");
         }
         else
@@ -840,7 +840,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 
     void DisplayPlayerDetails()
     {
-        if (numberOfPlayers != NumberOfPlayers.OnePlayer)
+        if (numberOfPlayers != NumberOfPlayers.One)
         {
             string player = LanguageManager.Instance.GetTextValue("label_player").ToUpper() + " " + intToWord(currentPlayerIndex).ToUpper();
             gui.ShowNotificationBanner("ShowNotificationBanner", player, null);
@@ -871,11 +871,11 @@ public class Kicking_Conversions : SimpleMiniGameController
     {
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            return kickingPositions_med[UnityEngine.Random.Range(0, kickingPositions_med.Count - 1)];
+            return kickingPositions_med[UnityEngine.Random.Range(0, kickingPositions_med.Count)];
         }
         else
         {
-            return kickingPositions_hard[UnityEngine.Random.Range(0, kickingPositions_hard.Count - 1)];
+            return kickingPositions_hard[UnityEngine.Random.Range(0, kickingPositions_hard.Count)];
         }
     }
 

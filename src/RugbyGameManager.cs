@@ -7,8 +7,8 @@ public class RugbyGameManager : MonoBehaviour
 {
 	public GameModes.Mode currentGameMode;
 	
-	public PassingTargetsManager passingTargetsManager;
-	public ConversionsManager conversionsManager;
+	public Passing_Targets passingTargetsManager;
+	public Kicking_Conversions conversionsManager;
 	public KickingManager kickingManager;
 	public CatchingManager catchingManager;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SmartLocalization;
+using Players = SimpleMiniGameController.NumberOfPlayers;
 
 /// <summary>
 /// Passing-target rounds: places targets in random slots, counts hits, and adds obstacles as rounds

@@ -111,7 +111,7 @@ public class SimpleMiniGameController : MonoBehaviour
 	public BallActions onBallLanded = BallActions.Ignore;
 	public BallActions onBallStopped = BallActions.Ignore;
 
-	private GameObject lastCollidedObject;
+	protected GameObject lastCollidedObject;
 
 	public Transform ballStartPosition;
 
@@ -220,7 +220,7 @@ public class SimpleMiniGameController : MonoBehaviour
 	{
 	}
 
-	public void BallFlicked()
+	public virtual void BallFlicked()
 	{
 		GetAction(onBallFlicked);
 
@@ -554,6 +554,7 @@ public class SimpleMiniGameController : MonoBehaviour
 
 	public void ShowAchievements()
 	{
+		SocialController.Instance.ShowAchievements();
 	}
 
 	/// <summary>

@@ -45,5 +45,7 @@ public class UIElementTrackImage : MonoBehaviour {
 		thisTransform.position = newPos;
 	}
 
+	void Update() { SetPos(); }
+
 
 }
