@@ -12,6 +12,7 @@ public static class Program
 	const string Help = "commands: wait <seconds> | key <KeyCode or letter> | click <x> <y> | swipe <x1> <y1> <x2> <y2> <seconds> | quit   (screen 1280x720, origin bottom-left)";
 	static Dictionary<UnityEngine.Object, string> texts = new Dictionary<UnityEngine.Object, string>();
 	static Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
+	static Dictionary<UnityEngine.Object, string> looks = new Dictionary<UnityEngine.Object, string>();
 	static string scene = "";
 
 	public static void Main(string[] args)
@@ -30,6 +31,7 @@ public static class Program
 			if (!Run(w)) Console.WriteLine(Help);
 			Report();
 		}
+		PlayerPrefs.Save(); // as Unity does when the application quits
 	}
 
 	static bool Run(string[] w)
@@ -44,10 +46,12 @@ public static class Program
 		return true;
 	}
 
-	// Prints the scene loaded, texts new or changed, and objects under canvases shown or hidden since the last call.
+	// Prints the scene loaded, texts new or changed, objects under canvases shown, hidden or removed, images that changed
+	// sprite and draggable objects that moved, since the last call.
 	static void Report()
 	{
-		if (Application.loadedLevelName != scene) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
+		bool loaded = Application.loadedLevelName != scene;
+		if (loaded) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
 		var now = new Dictionary<UnityEngine.Object, string>();
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) now[t] = t.text;
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>()) now[t] = t.text;
@@ -61,6 +65,14 @@ public static class Program
 		string s = Names(true), h = Names(false);
 		if (s != "") Console.WriteLine("shown: " + s);
 		if (h != "") Console.WriteLine("hidden: " + h);
+		string r = string.Join(", ", shown.Keys.Where(g => !g && !loaded).Select(g => g.name));
+		if (r != "") Console.WriteLine("removed: " + r);
 		shown = vis;
+		var look = new Dictionary<UnityEngine.Object, string>();
+		foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>()) look[i] = "image " + i.name + ": " + (i.sprite ? i.sprite.name : "none");
+		foreach (InputObject_Movement m in UnityEngine.Object.FindObjectsOfType<InputObject_Movement>()) look[m] = m.name + " at " + m.transform.position;
+		foreach (var kv in look)
+			if (looks.TryGetValue(kv.Key, out string was) && was != kv.Value) Console.WriteLine(kv.Value);
+		looks = look;
 	}
 }

@@ -37,10 +37,12 @@ public class DropArea : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
         if (isCompatible == true)
         {
             DroppedInside(data.pointerDrag.gameObject);
+            SuccesfulDrop?.Invoke(data.pointerDrag);
         }
         else
         {
             DroppedOutside(data.pointerDrag.gameObject);
+            UnSuccesfulDrop?.Invoke(data.pointerDrag);
         }
     }
     #endregion

@@ -80,15 +80,13 @@ public class GUIController : MonoBehaviour
 		}
 	}
 
-	//Activates an element; one with a GUIElement pops in through its in animation
+	//Activates an element and plays its in animation where it has a GUIElement
 	void Show(GameObject g)
 	{
-		GUIElement e = g.GetComponent<GUIElement>();
-		bool animate = e != null && !g.activeSelf;
 		g.SetActive(true);
-		if (animate)
+		GUIElement e = g.GetComponent<GUIElement>();
+		if (e != null)
 		{
-			g.transform.localScale = Vector3.zero;
 			e.AnimateIn();
 		}
 	}
@@ -124,7 +122,6 @@ public class GUIController : MonoBehaviour
 	{
 		playerSelect.SetActive(false);
 		Show(inGameBG);
-		Show(timer);
 	}
 
 	public void SetHighScore()
@@ -167,12 +164,13 @@ public class GUIController : MonoBehaviour
 
 	public void UpdateTimer(int value)
 	{
-		timerText.text = value.ToString();
+		UpdateTimer(value.ToString());
 	}
 
 	public void UpdateTimer(string value)
 	{
 		timerText.text = value;
+		Show(timer);
 	}
 
 	public void HideTimer()

@@ -30,7 +30,7 @@ public class LocalisationController : MonoBehaviour
 
     private void Awake()
     {
-        LocalisationController.instance = this;
+        LocalisationController.instance = this; SetLanguageAtStart(ReturnActiveLanguage());
     }
 
     public string ReturnPreviousLanguageIdentifierString()

@@ -25,6 +25,7 @@ public class Passing_Sequence : SimpleMiniGameController
 	//Called by the GUI as its countdown completes, and again for each next player
 	void StartGame()
 	{
+		gui.SetScoreDescription("label_score");
 		gui.UpdateInGameScores();
 		gui.ShowInGameScores();
 		sequenceManager.ChooseNewSequence();
@@ -56,13 +57,14 @@ public class Passing_Sequence : SimpleMiniGameController
 		}
 	}
 
-	//The score is the number of chains completed
+	//The score is the number of chains completed. The next chain comes a second later, once
+	//SequenceManager has lengthened and sped it up
 	public void CompletedSequence(int count)
 	{
 		chainShown = false;
 		players[currentPlayerIndex].totalScore = count;
 		gui.UpdateInGameScores();
-		sequenceManager.ChooseNewSequence();
+		Invoke("StartGame", 1f);
 	}
 
 	//After the wrong target shows, the next player plays, or the game ends

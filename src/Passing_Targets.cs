@@ -25,14 +25,17 @@ public class Passing_Targets : SimpleMiniGameController
 	//Called by the GUI as its countdown completes, and again for each next player
 	void StartGame()
 	{
+		gui.SetScoreDescription("label_score");
 		gui.UpdateInGameScores();
 		gui.ShowInGameScores();
 		showTargets.StartNewGame(showTargets.newPositionsDelay);
 		CreateNewBall();
 	}
 
+	//The next player's count of hits starts from none
 	public override void PlayerSwitched()
 	{
+		showTargets.ClearAll();
 		StartGame();
 	}
 

@@ -190,7 +190,7 @@ public class ShowTargets : MonoBehaviour {
 				else
 				{
 					gui.ShowNotificationBanner("ShowAndHideNotificationBanner", LanguageManager.Instance.GetTextValue("label_targetscleared").ToUpper(), null);
-					gui.UpdateTimer((roundsCompleted+1) + " " +  LanguageManager.Instance.GetTextValue("label_of") + " " + maxMultiplayerRounds.ToString());
+					gui.UpdateTimer((roundsCompleted) + " " +  LanguageManager.Instance.GetTextValue("label_of") + " " + maxMultiplayerRounds.ToString());
 					controller.CustomAction2();
 					RemoveObstacles();
 					// Resets the round count so the next multiplayer game starts from round 1.

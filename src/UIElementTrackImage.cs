@@ -45,7 +45,6 @@ public class UIElementTrackImage : MonoBehaviour {
 		thisTransform.position = newPos;
 	}
 
-	void Update() { SetPos(); }
-
+	void LateUpdate() { SetPos(); }
 
 }

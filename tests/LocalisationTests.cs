@@ -1,69 +1,74 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 12: English and Welsh, set at start, set and toggled, with texts that follow the language.
+// Job 12 through the main menu: its language toggle switches the texts and sprites, and the language survives a restart;
+// then the rules of notifying, texts that do not track, and unknown stored values.
 [Collection("Engine")]
 public class LocalisationTests
 {
-	static Text Label(string key, bool track = true)
+	static void Menu()
 	{
-		GameObject o = new GameObject("label");
-		o.SetActive(false);
-		Text t = o.AddComponent<Text>();
-		SwitchAssetLocalisation s = o.AddComponent<SwitchAssetLocalisation>();
-		s.assetType = SwitchAssetLocalisation.BaseAssetType.Text;
-		s.keyValue = key;
-		s.t = t;
-		s.trackLanguageChanges = track;
-		o.SetActive(true);
-		return t;
+		Scenes.RegisterAll();
+		Host.LoadScene("gs_mainmenu");
+		Host.Click(new Vector2(120, 340));	// the scene select's Back to Main
+	}
+
+	static string[] Shown() => new[] { GameObject.Find("LanguageToggle").GetComponent<Text>().text, GameObject.Find("PlayLabel").GetComponent<Text>().text,
+		GameObject.Find("Title").GetComponent<Image>().sprite.name, GameObject.Find("TitleSprite").GetComponent<SpriteRenderer>().sprite.name };
+
+	[Fact]
+	public void Job12_MainMenuToggleSwitchesTextsAndSpritesAndTheLanguageSurvivesARestart()
+	{
+		Host.Reset();
+		Menu();
+		Assert.Equal(new[] { "CYMRAEG", "PLAY", "title_en", "title_en" }, Shown());
+		Host.Click(new Vector2(640, 200));
+		Host.Advance(0.2f);
+		Assert.Equal(new[] { "ENGLISH", "CHWARAE", "title_cy", "title_cy" }, Shown());
+
+		// Unity writes PlayerPrefs when the application quits
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Path.Combine(Path.GetTempPath(), "loc-prefs"));
+		PlayerPrefs.Save();
+		Host.Reset(true);
+		Menu();
+		Assert.Equal(new[] { "ENGLISH", "CHWARAE", "title_cy", "title_cy" }, Shown());
 	}
 
 	[Fact]
-	public void TextFollowsTheLanguageSetAtStartSetAndToggled()
+	public void OnlyAChangeNotifiesButSetAtStartAlwaysAndAnUnknownStoredLanguageIsEnglish()
 	{
 		Host.Reset();
-		Text play = Label("label_play");
-		Assert.Equal("PLAY", play.text);
-
-		LocalisationController.Instance.SetLanguageAtStart(LocalisationData.Languages.Welsh);
-		Assert.Equal("CHWARAE", play.text);
-		Assert.Equal(1, PlayerPrefs.GetInt("Language"));
-
-		LocalisationController.Instance.ToggleLanguage();
-		Assert.Equal("PLAY", play.text);
-		Assert.Equal("cy", LocalisationController.Instance.ReturnPreviousLanguageIdentifierString());
-
-		LocalisationController.Instance.SetLanguage(LocalisationData.Languages.Welsh);
-		Assert.Equal("CHWARAE", play.text);
-		Assert.Equal("Chwaraewr", SmartLocalization.LanguageManager.Instance.GetTextValue("label_player"));
-	}
-
-	[Fact]
-	public void OnlyAChangeNotifiesAndAnUnknownStoredLanguageIsEnglish()
-	{
-		Host.Reset();
+		LocalisationController c = LocalisationController.Instance;
 		int changes = 0;
 		LocalisationController.OnLanguageChanged count = () => changes++;
 		LocalisationController.LanguageChanged += count;
 		try
 		{
-			LocalisationController.Instance.SetLanguage(LocalisationData.Languages.English);
+			c.SetLanguage(LocalisationData.Languages.English);
 			Assert.Equal(0, changes);
-			LocalisationController.Instance.SetLanguageAtStart(LocalisationData.Languages.English);
+			c.SetLanguageAtStart(LocalisationData.Languages.English);
 			Assert.Equal(1, changes);
 
 			// A text that does not track keeps the words it showed when it was enabled.
-			Text fixedText = Label("label_back", false);
-			LocalisationController.Instance.ToggleLanguage();
+			GameObject o = new GameObject("label");
+			o.SetActive(false);
+			SwitchAssetLocalisation s = o.AddComponent<SwitchAssetLocalisation>();
+			s.assetType = SwitchAssetLocalisation.BaseAssetType.Text;
+			s.keyValue = "label_back";
+			s.t = o.AddComponent<Text>();
+			s.trackLanguageChanges = false;
+			o.SetActive(true);
+			c.ToggleLanguage();
 			Assert.Equal(2, changes);
-			Assert.Equal("BACK", fixedText.text);
+			Assert.Equal("BACK", s.t.text);
 
 			PlayerPrefs.SetInt("Language", 7);
-			Assert.Equal(LocalisationData.Languages.English, LocalisationController.Instance.ReturnActiveLanguage());
-			Assert.Equal("", LocalisationController.Instance.ReturnActiveLanguageIdentifierString());
-			LocalisationController.Instance.ToggleLanguage();
+			Assert.Equal(LocalisationData.Languages.English, c.ReturnActiveLanguage());
+			Assert.Equal("", c.ReturnActiveLanguageIdentifierString());
+			c.ToggleLanguage();
 			Assert.Equal(2, changes);
 			Assert.Equal(7, PlayerPrefs.GetInt("Language"));
 		}

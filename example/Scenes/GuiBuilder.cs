@@ -21,7 +21,7 @@ public static class GuiBuilder
 		gui.highScoreText = Label(gui.inGameBG.transform, "HighScore", 640, 690, 300, 50, "");
 		gui.timer = Panel("Timer", t, 640, 360, 0, 0);
 		gui.timerDescription = Label(gui.timer.transform, "TimerDescription", 120, 690, 200, 40, "");
-		gui.timerText = Label(gui.timer.transform, "Timer", 120, 650, 200, 40, "");
+		gui.timerText = Label(gui.timer.transform, "TimerValue", 120, 650, 200, 40, "");
 		gui.timerBar = Node("TimerBar", gui.timer.transform, 640, 15, 1280, 30).gameObject.AddComponent<Image>();
 		gui.timerBar.raycastTarget = false;
 		gui.scores = Panel("Scores", t, 640, 360, 0, 0);
@@ -49,7 +49,7 @@ public static class GuiBuilder
 			b.guiController = gui;
 			b.controller = controller as Kicking_Conversions;
 			Click(r.gameObject, b.ButtonPushed);
-			b.buttonBlocker = Node("Blocker", gui.questionPanel.transform, x, y, 440, 110).gameObject;
+			b.buttonBlocker = Node("Answer" + i + "Blocker", gui.questionPanel.transform, x, y, 440, 110).gameObject;
 			b.buttonBlocker.AddComponent<Image>();
 			b.buttonBlocker.SetActive(false);
 		}
@@ -116,7 +116,7 @@ public static class GuiBuilder
 		return r;
 	}
 
-	// A hidden element that pops in through its GUIElement; sized ones have an Image, taking clicks when full-screen
+	// A hidden element with a GUIElement that scales it in (back from a banner's scale-out), out and highlighted; sized ones have an Image, taking clicks when full-screen
 	static GameObject Panel(string name, Transform parent, float x, float y, float w, float h)
 	{
 		GameObject g = Node(name, parent, x, y, w, h).gameObject;

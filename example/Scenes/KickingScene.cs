@@ -1,6 +1,6 @@
 // The kicking scene: the player select screen; "p" puts a ball up, a swipe kicks it and the target
 // plate it lands on scores its TargetValue; "c" shows the preview camera, "n" sorts the players.
-// Also the parts the passing scenes share: boxes, the camera, the ball and the swipe reader.
+// Also the parts the other game scenes share: boxes, the camera, the ball and the swipe reader.
 using UnityEngine;
 
 public static class KickingScene

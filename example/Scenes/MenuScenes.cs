@@ -39,5 +39,7 @@ public static class MenuScenes
 		mainMenu.SetActive(false);
 		Add("SceneSelect", null, typeof(SceneSelectMenu)).GetComponent<SceneSelectMenu>().mainMenuGO = mainMenu;
 		Add("SampleInfo", null, typeof(SampleInfo));
+		MenuParts.Add(mainMenu);
+		LanguageParts.Add(mainMenu);
 	}
 }

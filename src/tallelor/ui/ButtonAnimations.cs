@@ -185,6 +185,7 @@ namespace tallelor.ui
 			}
 			this.PlayInAudio();
 			this.Unlock();
+			LeanTween.scale(base.gameObject, this.startScale, this.tweenTime);
             // The collider is turned back on only after tweenTime, so the button cannot be pressed
             // while it animates in.
             base.Invoke("FinishedAnimatingIn", this.tweenTime);

@@ -110,7 +110,8 @@ namespace UnityEngine.EventSystems
 			return go;
 		}
 
-		// Root canvases from lowest sortingOrder up, each walked in hierarchy order: the last hit is on top.
+		// Root canvases from lowest sortingOrder up, each walked in hierarchy order: the last hit is on top;
+		// where none is hit, the nearest collider seen by a camera with a PhysicsRaycaster.
 		GameObject Raycast(Vector2 p, out Camera cam)
 		{
 			GameObject top = null;
@@ -121,6 +122,13 @@ namespace UnityEngine.EventSystems
 				Camera cc = c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera;
 				if (Walk(c.transform, p, cc, true, ref top)) cam = cc;
 			}
+			RaycastHit h;
+			foreach (var r in FindObjectsOfType<PhysicsRaycaster>())
+				if (top == null && r.isActiveAndEnabled && Physics.Raycast(r.camera.ScreenPointToRay(p), out h, Mathf.Infinity))
+				{
+					top = h.collider.gameObject;
+					cam = r.camera;
+				}
 			return top;
 		}
 
