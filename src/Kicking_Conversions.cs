@@ -236,7 +236,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 	        {
 	            difficulty = 1;
 	        }
-	        else if (correctAnswers > 7)
+	        else if (correctAnswers > 8)
 	        {
 	            difficulty = 2;
 	        }
@@ -480,7 +480,7 @@ public class Kicking_Conversions : SimpleMiniGameController
     //Controls the actions required for the game once it has been completed
     public override void GameComplete()
     {
-    	gameComplete = true;
+    	if (gameComplete) return; gameComplete = true;
 
         AnalyticsController.Instance.SubmitEvent("PlayComplete", questionsController.ReturnPlayCount());
 

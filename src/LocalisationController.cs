@@ -30,7 +30,8 @@ public class LocalisationController : MonoBehaviour
 
     private void Awake()
     {
-        LocalisationController.instance = this; SetLanguageAtStart(ReturnActiveLanguage());
+        LocalisationController.instance = this;
+        SetLanguageAtStart(ReturnActiveLanguage());
     }
 
     public string ReturnPreviousLanguageIdentifierString()

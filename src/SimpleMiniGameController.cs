@@ -716,7 +716,7 @@ public class SimpleMiniGameController : MonoBehaviour
 	public void AddScore(float points)
 	{
 		Debug.Log("AddScore" + points);
-		players[currentPlayerIndex].attemptScores[players[currentPlayerIndex].attempts] = (int)points;
+		players[currentPlayerIndex].attemptScores[players[currentPlayerIndex].attempts - 1] = (int)points;
 		int tempScore = 0;
 		for (int i = 0; i<5; i++)
 		{

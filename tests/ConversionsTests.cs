@@ -126,14 +126,120 @@ public class ConversionsTests
 				Assert.Equal((k + 1) + " of 5", Gui.timerText.text);
 				Host.Click(new Vector2(640, 300));
 				Host.Advance(0.5f);
-				if (GameObject.FindWithTag("Ball") == null) System.IO.File.WriteAllLines("/tmp/conv_fail.txt", log.Concat(new[]{"k="+k+" p="+p, Gui.bannerTitle.text, Game.players[0].attempts+" "+Game.players[1].attempts, Game.gameComplete+""}));
 				spots[p].Add(GameObject.FindWithTag("Ball").transform.position);
 				Kick(0, 0.2f);
 			}
 		Assert.Equal(spots[0], spots[1]);
 		Host.Advance(8f);
 		Assert.True(Gui.winner.activeSelf);
-		Game.SortPlayerOrder();
+		Assert.True(Game.highScoreOrder[0].score >= Game.highScoreOrder[1].score);
 		Assert.Equal(string.Concat(Game.highScoreOrder.Select(s => "PLAYER " + Game.intToWord(s.playerIndex).ToUpper() + "   " + s.score + "\n")), Gui.winnerText.text);
+	}
+
+	// Job 3: the resource splits into three pools; a pool deals each of its questions once, and when it empties all
+	// three pools are read again.
+	[Fact]
+	public void QuestionPoolsDealWithoutRepeatsAndAllRefillWhenOneEmpties()
+	{
+		QuestionParses q = new GameObject("Questions").AddComponent<QuestionParses>();
+		Assert.Equal(new[] { 11, 11, 11 }, new[] { q.easyQuestions.Count, q.mediumQuestions.Count, q.hardQuestions.Count });
+		Assert.All(q.hardQuestions, h => Assert.Equal(2, h.category));
+		q.RemoveQuestionInCategory(0, 2);
+		var dealt = new HashSet<string>();
+		for (int i = 0; i < 11; i++)
+		{
+			Assert.Equal(11 - i, q.easyQuestions.Count);
+			QuestionParses.Question e = q.ReturnQuestion(0);
+			Assert.True(dealt.Add(e.question));
+			Assert.Equal(0, e.category);
+			Assert.Equal(3, e.incorrectAnswers.Count);
+		}
+		Assert.Equal(new[] { 11, 11, 11 }, new[] { q.easyQuestions.Count, q.mediumQuestions.Count, q.hardQuestions.Count });
+	}
+
+	// A kick wide lands in the miss trigger: a life and a kick counted, no good kick, and the next ball still from the easy spots.
+	[Fact]
+	public void AMissCostsALifeAndTheNextKickStaysEasy()
+	{
+		Start(1);
+		AnswerRight();
+		Kick(300, 0.5f);
+		Host.Advance(2f);
+		Assert.Contains(Gui.bannerTitle.text, new[] { "UNLUCKY", "WIDE", "MISSED" });
+		Assert.Equal("2", Gui.timerText.text);
+		Assert.Equal(0, Game.players[0].totalScore);
+		Assert.Equal(1, PlayerPrefs.GetInt("stat_conversions"));
+		Assert.Equal(0, PlayerPrefs.GetInt("stat_conversions_good"));
+		Host.Advance(1f);
+		AnswerRight();
+		Assert.Contains(Game.kickingPositions_easy, s => s.position == GameObject.FindWithTag("Ball").transform.position);
+	}
+
+	// Time running out while a missed kick is still being shown ends the game once.
+	[Fact]
+	public void TimeRunningOutDuringAKickEndsTheGameOnce()
+	{
+		Start(1);
+		AnswerRight();
+		while (Game.gameEndCondition > 4.5f)
+			Host.Step();
+		Kick(600);
+		Host.Advance(5f);
+		Assert.True(Gui.gameOver.activeSelf);
+		Assert.Equal(0f, Gui.timerBar.fillAmount);
+		Assert.Single(AnalyticsController.Instance.events, e => e.StartsWith("PlayComplete"));
+	}
+
+	// A ball through the star gains 10 s and shows the bonus; it then no longer counts for the posts behind.
+	[Fact]
+	public void AStarGivesTenSecondsInsteadOfAGoal()
+	{
+		Start(1);
+		AnswerRight();
+		Host.Advance(8f);
+		Transform ball = GameObject.FindWithTag("Ball").transform, star = Game.starBonus.transform;
+		Vector3 ahead = Game.posts.position - ball.position;
+		ahead.y = 0;
+		star.parent.position = ball.position + ahead.normalized * 3 + Vector3.up * 2.2f - star.localPosition;
+		float before = Game.gameEndCondition;
+		Kick();
+		Assert.InRange(Game.gameEndCondition, before + 7.5f, before + 10f);
+		Assert.Equal("GREAT! \n + 10 SECONDS", Gui.bannerTitle.text);
+		Assert.Equal("GoodBall", ball.tag);
+		Assert.Equal("0", Gui.scoreTexts[0].text);
+	}
+
+	// The wind pushes the flying ball, and the grass thrown with "p", toward -x for a positive wind.
+	[Fact]
+	public void WindBlowsTheBallAndTheGrassTowardMinusX()
+	{
+		Start(1);
+		AnswerRight();
+		Game.windController.PresetWind(9);
+		Host.PressKey(KeyCode.P);
+		Assert.Equal(new Vector3(-0.5f, 0, 0), Object.FindObjectOfType<GrassParticle>().forceScript.force);
+		Rigidbody body = GameObject.FindWithTag("Ball").GetComponent<Rigidbody>();
+		Host.Drag(new Vector2(640, 100), new Vector2(640, 400), 0.3f);
+		float vx = body.velocity.x;
+		Host.Advance(0.5f);
+		Assert.Equal(vx - 0.3f * 9 * 0.5f, body.velocity.x, 1);
+	}
+
+	// Only a swipe that starts in the swipe area kicks: a tap or a swipe from above it leaves the ball; every trail goes.
+	[Fact]
+	public void OnlyASwipeStartingInTheSwipeAreaKicks()
+	{
+		Start(1);
+		AnswerRight();
+		Rigidbody body = GameObject.FindWithTag("Ball").GetComponent<Rigidbody>();
+		int trails = Object.FindObjectsOfType<SwipeTrailBehavior>().Length;
+		Host.Click(new Vector2(640, 100));
+		Host.Drag(new Vector2(640, 500), new Vector2(640, 700), 0.3f);
+		Assert.True(body.isKinematic);
+		Assert.Equal(trails + 2, Object.FindObjectsOfType<SwipeTrailBehavior>().Length);
+		Kick();
+		Assert.False(body.isKinematic);
+		Host.Advance(5f);
+		Assert.Empty(Object.FindObjectsOfType<SwipeTrailBehavior>());
 	}
 }
