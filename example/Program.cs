@@ -12,6 +12,7 @@ public static class Program
 	const string Help = "commands: wait <seconds> | key <KeyCode or letter> | click <x> <y> | swipe <x1> <y1> <x2> <y2> <seconds> | quit   (screen 1280x720, origin bottom-left)";
 	static Dictionary<UnityEngine.Object, string> texts = new Dictionary<UnityEngine.Object, string>();
 	static Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
+	static Dictionary<GameObject, Canvas> canvasOf = new Dictionary<GameObject, Canvas>();
 	static Dictionary<UnityEngine.Object, string> looks = new Dictionary<UnityEngine.Object, string>();
 	static string scene = "";
 
@@ -50,8 +51,7 @@ public static class Program
 	// sprite and draggable objects that moved, since the last call.
 	static void Report()
 	{
-		bool loaded = Application.loadedLevelName != scene;
-		if (loaded) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
+		if (Application.loadedLevelName != scene) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
 		var now = new Dictionary<UnityEngine.Object, string>();
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) now[t] = t.text;
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>()) now[t] = t.text;
@@ -59,15 +59,18 @@ public static class Program
 			if (!texts.TryGetValue(kv.Key, out string old) || old != kv.Value) Console.WriteLine("text " + kv.Key.name + ": \"" + kv.Value + "\"");
 		texts = now;
 		var vis = new Dictionary<GameObject, bool>();
+		var owner = new Dictionary<GameObject, Canvas>();
 		foreach (Canvas c in UnityEngine.Object.FindObjectsOfType<Canvas>())
-			foreach (Transform t in c.GetComponentsInChildren<Transform>(true)) vis[t.gameObject] = t.gameObject.activeInHierarchy;
+			foreach (Transform t in c.GetComponentsInChildren<Transform>(true)) { vis[t.gameObject] = t.gameObject.activeInHierarchy; owner[t.gameObject] = c; }
 		string Names(bool on) => string.Join(", ", vis.Where(kv => kv.Value == on && (shown.TryGetValue(kv.Key, out bool was) ? was != on : on)).Select(kv => kv.Key.name));
 		string s = Names(true), h = Names(false);
 		if (s != "") Console.WriteLine("shown: " + s);
 		if (h != "") Console.WriteLine("hidden: " + h);
-		string r = string.Join(", ", shown.Keys.Where(g => !g && !loaded).Select(g => g.name));
+		// An object removed with its canvas went with its scene.
+		string r = string.Join(", ", shown.Keys.Where(g => !g && canvasOf[g]).Select(g => g.name));
 		if (r != "") Console.WriteLine("removed: " + r);
 		shown = vis;
+		canvasOf = owner;
 		var look = new Dictionary<UnityEngine.Object, string>();
 		foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>()) look[i] = "image " + i.name + ": " + (i.sprite ? i.sprite.name : "none");
 		foreach (InputObject_Movement m in UnityEngine.Object.FindObjectsOfType<InputObject_Movement>()) look[m] = m.name + " at " + m.transform.position;
