@@ -141,13 +141,8 @@ public class InterfaceTests
 	{
 		GameObject g = new GameObject(name, typeof(RectTransform));
 		g.transform.SetParent(parent, false);
-		GUIElement e = g.AddComponent<GUIElement>();
+		GUIElement e = InterfaceParts.Element(g);
 		e.isCanvasObject = canvas;
-		e.animationIn = new GUIElement.GUIElementAnimation();
-		e.animationOut = new GUIElement.GUIElementAnimation();
-		e.animateOnDown = new GUIElement.GUIElementAnimation();
-		e.animateOnUp = new GUIElement.GUIElementAnimation();
-		e.animatehighlight = new GUIElement.GUIElementAnimation();
 		return e;
 	}
 

@@ -100,11 +100,7 @@ public static class DragDropScene
 	// The five lists as the inspector holds them; with a sound, down grows the element and up settles it
 	static void Lists(GUIElement e, string sound)
 	{
-		e.animationIn = new GUIElement.GUIElementAnimation();
-		e.animationOut = new GUIElement.GUIElementAnimation();
-		e.animateOnDown = new GUIElement.GUIElementAnimation();
-		e.animateOnUp = new GUIElement.GUIElementAnimation();
-		e.animatehighlight = new GUIElement.GUIElementAnimation();
+		InterfaceParts.Lists(e);
 		if (sound == null) return;
 		e.animateOnDown.elementAnimation.Add(new D { eventType = T.Scale, scale = Vector3.one * 1.2f, time = 0.1f });
 		e.animateOnDown.elementAnimation.Add(new D { eventType = T.MasterAudio, masterAudioGroupName = sound + "_down" });

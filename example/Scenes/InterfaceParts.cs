@@ -177,9 +177,13 @@ public static class InterfaceParts
 	}
 
 	// Its five lists, as the inspector holds them
-	static GUIElement Element(GameObject g)
+	public static GUIElement Element(GameObject g)
 	{
-		GUIElement e = g.AddComponent<GUIElement>();
+		return Lists(g.AddComponent<GUIElement>());
+	}
+
+	public static GUIElement Lists(GUIElement e)
+	{
 		e.animationIn = new GUIElement.GUIElementAnimation();
 		e.animationOut = new GUIElement.GUIElementAnimation();
 		e.animateOnDown = new GUIElement.GUIElementAnimation();

@@ -110,12 +110,7 @@ public static class MenuParts
 		GameObject g = Button(name, m, x, 220);
 		g.transform.localScale = Vector3.zero;
 		Tap(g, gp, method);
-		GUIElement e = g.AddComponent<GUIElement>();
-		e.animationIn = new GUIElement.GUIElementAnimation();
-		e.animationOut = new GUIElement.GUIElementAnimation();
-		e.animateOnDown = new GUIElement.GUIElementAnimation();
-		e.animateOnUp = new GUIElement.GUIElementAnimation();
-		e.animatehighlight = new GUIElement.GUIElementAnimation();
+		GUIElement e = InterfaceParts.Element(g);
 		e.animationIn.elementAnimation.Add(new D { eventType = T.Scale, scale = Vector3.one, time = 0.3f });
 		e.animationIn.elementAnimation.Add(new D { eventType = T.MasterAudio, masterAudioGroupName = name.ToLower() + "_in" });
 		e.animationOut.elementAnimation.Add(new D { eventType = T.Scale, scale = Vector3.zero, time = 0.3f });
