@@ -13,7 +13,7 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 		public static event Action<string> Logged;
 		public static readonly List<string> OpenedURLs = new List<string>();
-		internal static Action onReset, beforeOnGUI;	// hooks for other stand-ins' static state and IMGUI layout
+		internal static Action beforeOnGUI;	// IMGUI's layout starts again before each OnGUI
 
 		internal class Inv { public MonoBehaviour mb; public string name; public MethodInfo m; public float due, rate; }
 		internal static List<Coroutine> routines = new List<Coroutine>();
@@ -47,7 +47,6 @@ namespace UnityEngine
 			Application.loadedLevel = -1;
 			Application.loadedLevelName = "";
 			Logged = null;
-			onReset?.Invoke();
 		}
 
 		public static void RegisterScene(int buildIndex, string name, Action build) => scenes[name] = (buildIndex, build);
