@@ -79,13 +79,14 @@ namespace UnityEngine
 			}
 		}
 
-		// Moves the body out along dir and stops its speed into the other collider (no bounce).
+		// Moves the body out along dir and stops its speed into the other collider (no bounce); friction slows
+		// what is left of it while they touch.
 		static void PushOut(Rigidbody body, Vector3 dir, float depth)
 		{
 			body.transform.position += dir * depth;
 			float into = Vector3.Dot(body.velocity, dir);
 			if (into < 0f)
-				body.velocity -= dir * into;
+				body.velocity = (body.velocity - dir * into) * 0.9f;
 		}
 
 		// Whether two colliders overlap; n points from a towards b, depth is how far they reach into each other.
