@@ -2,7 +2,7 @@
 // (engine, not rebuilt). Interface positions are screen pixels, whatever the render mode.
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceOverlay }
 
 	public class Canvas : Behaviour
 	{

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		static string S(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object message) => Host.Log(S(message));
-		public static void LogWarning(object message) => Host.Log("Warning: " + S(message));
 		public static void LogError(object message) => Host.Log("Error: " + S(message));
 	}
 }

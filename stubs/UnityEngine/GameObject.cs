@@ -45,13 +45,11 @@ namespace UnityEngine
 			Host.Sync(this);
 		}
 
-		public bool CompareTag(string t) => tag == t;
-
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				foreach (Type t in new[] { r.m_Type0, r.m_Type1 })
 					if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
 			if (type == typeof(RectTransform) && !(transform is RectTransform))
 			{
@@ -71,7 +69,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => comps.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var l = new List<T>();
@@ -92,7 +89,6 @@ namespace UnityEngine
 		}
 
 		// Calls the method on every script of an active object, with or without its one argument.
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool got = false;
@@ -110,7 +106,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) => all.FirstOrDefault(g => g.activeInHierarchy && g.m_name == name);
 		public static GameObject FindWithTag(string tag) => all.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 	}
 }

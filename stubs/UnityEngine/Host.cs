@@ -39,7 +39,7 @@ namespace UnityEngine
 			routines.Clear(); invokes.Clear(); dying.Clear(); scenes.Clear(); OpenedURLs.Clear();
 			Resources.prefabs.Clear(); Resources.cache.Clear();
 			time = fixedAcc = 0;
-			Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+			Time.time = Time.deltaTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Input.Clear();
@@ -86,8 +86,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = FrameTime;
-			Time.unscaledTime += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			time += Time.deltaTime;
 			Time.time = (float)time;

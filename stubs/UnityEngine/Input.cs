@@ -26,21 +26,19 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && cur && !prev;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !cur && prev;
 
-		public static bool GetKey(KeyCode key) => curKeys.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => curKeys.Contains(key) && !prevKeys.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => !curKeys.Contains(key) && prevKeys.Contains(key);
-		public static bool GetKey(string name) => GetKey(Key(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
 		public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
 
-		// Unity's key names: "p", "space", "return", "escape", "up" ...
+		// Unity's key names: "p", "space", "return", "escape" ...
 		internal static KeyCode Key(string name) =>
-			(KeyCode)Enum.Parse(typeof(KeyCode), name is "up" or "down" or "left" or "right" ? name + "Arrow" : name, true);
+			(KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 	}
 
 	public enum KeyCode
 	{
-		None, Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow,
+		None, Space, Return, Escape,
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
 	}
 }

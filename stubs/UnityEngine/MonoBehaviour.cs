@@ -18,7 +18,6 @@ namespace UnityEngine
 			c.Run();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Find(GetType(), methodName, false).Invoke(this, null));
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate)

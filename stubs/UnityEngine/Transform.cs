@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine's Transform (engine, not rebuilt): parent hierarchy, local and world position, rotation, scale, sibling order.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		[NonSerialized] internal Transform parentT;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -32,13 +31,11 @@ namespace UnityEngine
 		public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 		public Transform root => parentT == null ? this : parentT.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -57,7 +54,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(lr) * ((parentT == null ? p : parentT.InverseTransformPoint(p)) - lp);
 			return new Vector3(v.x / ls.x, v.y / ls.y, v.z / ls.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void Translate(Vector3 translation) => position += rotation * translation;
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
@@ -88,7 +84,6 @@ namespace UnityEngine
 		}
 
 		// Roots keep their order in the list of live objects.
-		public int GetSiblingIndex() => parentT != null ? parentT.children.IndexOf(this) : Roots().IndexOf(this);
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public void SetSiblingIndex(int index)

@@ -9,6 +9,5 @@ namespace UnityEngine
 
 		public Vector3 origin { get => o; set => o = value; }
 		public Vector3 direction { get => d; set => d = value.normalized; }
-		public Vector3 GetPoint(float distance) => o + d * distance;
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
 		public float nearClipPlane = 0.3f;
 
 		// The enabled camera on the active object tagged MainCamera.
@@ -41,12 +40,6 @@ namespace UnityEngine
 		{
 			Vector2 h = Half(position.z);
 			return transform.position + transform.rotation * new Vector3((position.x - 0.5f) * 2f * h.x, (position.y - 0.5f) * 2f * h.y, position.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -10,7 +10,5 @@ namespace UnityEngine
 		public bool isPlaying => playing;
 
 		public void Play() { playing = true; }
-
-		public void Stop() { playing = false; }
 	}
 }
