@@ -53,12 +53,20 @@ public class InterfaceInputTests
 		Host.Advance(0.2f);
 		Assert.Equal("audio_on", Sprite("Music"));
 		Assert.Equal("audio_off", Sprite("SFX"));
+		DataManager data = DataManager.Instance;
+		data.SaveLevel(3, 2);
+		data.IncreaseStarCount(5);
+		data.IncreaseStarCount(-2);
+		data.SaveData(DataManager.DataType.AmountOfLaunches, 4);
+		data.WriteDataToDisk();
 
 		Host.Reset(true);
 		Scenes.RegisterAll();
 		Menu();
 		Assert.Equal(new[] { "audio_off", "audio_on", "audio_off" }, new[] { Sprite("Audio"), Sprite("Music"), Sprite("SFX") });
 		Assert.Equal("42", Text("BestScore"));
+		data = DataManager.Instance;
+		Assert.Equal(new[] { 2, 3, 4 }, new[] { data.GetLevelState(3), data.GetData(DataManager.DataType.StarsCollected), data.GetData(DataManager.DataType.AmountOfLaunches) });
 	}
 
 	[Fact]
