@@ -51,7 +51,8 @@ public static class Program
 	// sprite and draggable objects that moved, since the last call.
 	static void Report()
 	{
-		if (Application.loadedLevelName != scene) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
+		// A scene loaded again under the same name took all the canvases with it.
+		if (Application.loadedLevelName != scene || canvasOf.Count > 0 && canvasOf.Values.All(c => !c)) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
 		var now = new Dictionary<UnityEngine.Object, string>();
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) now[t] = t.text;
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>()) now[t] = t.text;
