@@ -89,6 +89,13 @@ public class KickingManager : SimpleMiniGameController {
 		CurrentAttemptComplete();
 	}
 	
+	// The game is over: the next "p" starts a new one with the same number of players.
+	public override void GameComplete(){
+		players.Clear();
+		SetupPlayers();
+		currentPlayerIndex = 0;
+	}
+	
 	private void CheckScore(){
 		float scoreValue = 0;
 
@@ -110,6 +117,8 @@ public class KickingManager : SimpleMiniGameController {
 		SetFollowDistanceAndHeight(30f,40f);
 		((GameObject)Instantiate(scoreParticle)).transform.position = ballInPlay.transform.position;
 		AddScore(score);
+		// The turn passes on once the score is shown: the next player's ball, the scores or the end.
+		Invoke("NextAction", newBallDelay);
 	}
 	
 	public void ShowPositionCamera(Vector3 ballPos){
@@ -128,7 +137,6 @@ public class KickingManager : SimpleMiniGameController {
 	private void StartMiniGame(){
 		SetControllerOnNewBall(miniGameController, ballInPlay);
 		ballInPlay.GetComponent<Ball>().SetupBall();
-		AttemptStarted();
 	}
 	
 	private GameObject GeNewBall(){

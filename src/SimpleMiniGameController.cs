@@ -709,8 +709,8 @@ public class SimpleMiniGameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Writes this attempt's score into the slot at the current attempts count, then totals all
-	/// five slots. attempts must be 0..4 or the index throws. For example, slots 3,0,5,0,0 give a
+	/// Writes this attempt's score into the slot of the current attempt, then totals all
+	/// five slots. attempts must be 1..5 or the index throws. For example, slots 3,0,5,0,0 give a
 	/// total of 8.
 	/// </summary>
 	public void AddScore(float points)

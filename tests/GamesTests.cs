@@ -40,13 +40,39 @@ public class GamesTests
 	public void KickingSwipeOntoAPlateScoresItsValue()
 	{
 		KickingManager km = Start<KickingManager>("gs_kicking", 1);
-		Assert.Equal("27", Object.FindObjectOfType<KickingDistance>().distanceText.text);
 		Host.PressKey(KeyCode.P);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
+		Host.Advance(0.1f);
+		Assert.Equal("27", Object.FindObjectOfType<KickingDistance>().distanceText.text);
 		Assert.Equal("Attempt One", Gui.bannerSubtitle.text);
 		Swipe(0, 360);
 		Assert.Contains("Ball On Target!", log);
 		Assert.Equal(50, km.players[0].totalScore);
+	}
+
+	// Job 4, two players: the turn passes by itself after each kick with the scores on screen until the kick, all the
+	// scores show after each round and the fifth round ends the game; a further "p" and kick start a new one.
+	[Fact]
+	public void KickingTurnsPassAndTheFifthRoundEndsTheGame()
+	{
+		KickingManager km = Start<KickingManager>("gs_kicking", 2);
+		Host.PressKey(KeyCode.P);
+		List<string> banners = new List<string>();
+		for (int kick = 0; kick < 10; kick++)
+		{
+			Assert.True(Gui.scores.activeSelf);
+			banners.Add(Gui.bannerTitle.text + " " + Gui.bannerSubtitle.text);
+			Swipe(0, 360);
+			Host.Advance(1f + kick % 2 * 4f);
+		}
+		Assert.Equal(new[] { "One", "Two", "Three", "Four", "Five" }.SelectMany(n => new[] { "Player One Attempt " + n, "Player Two Attempt " + n }), banners);
+		Assert.Equal(2, Gui.allScoresText.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+		Assert.Equal(10, GameObject.FindGameObjectsWithTag("Ball").Length);
+
+		Host.PressKey(KeyCode.P);
+		Swipe(0, 360);
+		Assert.DoesNotContain(log, l => l.StartsWith("Error"));
+		Assert.Equal(1, km.players[0].attempts);
 	}
 
 	[Fact]

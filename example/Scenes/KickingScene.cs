@@ -17,6 +17,9 @@ public static class KickingScene
 		km.ballPrefab = Ball();
 		km.windController = game.AddComponent<Wind>();
 		km.onBallLanded = SimpleMiniGameController.BallActions.EndOfAttempt;
+		// Five kicks a player: the game ends once the attempts pass four
+		km.attemptCompletionEvent = SimpleMiniGameController.AttemptCompleteEvent.SeriesOfAttempts;
+		km.gameEndCondition = 4;
 		km.ballStartPosition = Point("BallStart", Vector3.zero);
 		km.kickPreviewPosition = Point("KickPreview", new Vector3(0, 20, 10));
 		km.kickPreviewPosition.rotation = Quaternion.Euler(60, 0, 0);
@@ -47,9 +50,11 @@ public static class KickingScene
 		posts.tag = "Posts";
 		posts.AddComponent<PostsCollision>().sfx = posts.AddComponent<AudioSource>();
 
-		KickingDistance distance = MenuScenes.Add("Distance", null, typeof(TextMesh)).AddComponent<KickingDistance>();
+		// The distance to the target rides on each ball
+		KickingDistance distance = MenuScenes.Add("Distance", km.ballPrefab.transform, typeof(TextMesh)).AddComponent<KickingDistance>();
 		distance.distanceText = distance.GetComponent<TextMesh>();
 		distance.goalType = KickingDistance.GoalType.Target;
+		Host.RegisterPrefab("Ball", km.ballPrefab);
 
 		Swipe();
 		GuiBuilder.Build(km);
