@@ -678,7 +678,7 @@ public class Kicking_Conversions : SimpleMiniGameController
         
         // Capped at 30 to match the full bar passed to UpdateFill. For example, 25 + 10 gives 30,
         // not 35.
-        gameEndCondition += timeToAdd;
+        gameEndCondition += numberOfPlayers == NumberOfPlayers.One ? timeToAdd : 0;
         
         if (gameEndCondition > 30)
         {
@@ -861,6 +861,7 @@ public class Kicking_Conversions : SimpleMiniGameController
         {
             MultiplayerData data   = new MultiplayerData();
             data.kickingPos        = GetNewKickingPos();
+            windController.SetWind();
             data.windDirection     = windController.GetWindData();
 
             multiplayerData.Add(data);

@@ -197,16 +197,41 @@ public class ConversionsTests
 		Start(1);
 		AnswerRight();
 		Host.Advance(8f);
-		Transform ball = GameObject.FindWithTag("Ball").transform, star = Game.starBonus.transform;
-		Vector3 ahead = Game.posts.position - ball.position;
-		ahead.y = 0;
-		star.parent.position = ball.position + ahead.normalized * 3 + Vector3.up * 2.2f - star.localPosition;
+		Transform ball = StarAhead();
 		float before = Game.gameEndCondition;
 		Kick();
 		Assert.InRange(Game.gameEndCondition, before + 7.5f, before + 10f);
 		Assert.Equal("GREAT! \n + 10 SECONDS", Gui.bannerTitle.text);
 		Assert.Equal("GoodBall", ball.tag);
 		Assert.Equal("0", Gui.scoreTexts[0].text);
+	}
+
+	// In multiplayer a ball through the star adds no rounds: still five, and the next turn reads "1 of 5".
+	[Fact]
+	public void AStarInMultiplayerLeavesFiveRounds()
+	{
+		Start(2);
+		AnswerRight();
+		for (int n = 0; n < 600 && !Gui.progress.activeSelf; n++)
+			Host.Step();
+		Host.Click(new Vector2(640, 300));
+		Host.Advance(0.5f);
+		Transform ball = StarAhead();
+		Kick();
+		Assert.Equal("GoodBall", ball.tag);
+		Assert.Equal(5f, Game.gameEndCondition);
+		Host.Advance(3f);
+		Assert.Equal("1 of 5", Gui.timerText.text);
+	}
+
+	// Moves the star into the path of a straight kick, 3 m ahead of the ball; returns the ball.
+	static Transform StarAhead()
+	{
+		Transform ball = GameObject.FindWithTag("Ball").transform, star = Game.starBonus.transform;
+		Vector3 ahead = Game.posts.position - ball.position;
+		ahead.y = 0;
+		star.parent.position = ball.position + ahead.normalized * 3 + Vector3.up * 2.2f - star.localPosition;
+		return ball;
 	}
 
 	// The wind pushes the flying ball, and the grass thrown with "p", toward -x for a positive wind.
