@@ -51,6 +51,17 @@ public class Passing_Targets : SimpleMiniGameController
 		ballInPlay.GetComponent<Ball>().SetupBall();
 	}
 
+	//Each pass taken in single player counts towards the passing accuracy
+	public override void BallFlicked()
+	{
+		base.BallFlicked();
+
+		if (numberOfPlayers == NumberOfPlayers.One)
+		{
+			PlayerPrefs.SetInt("stat_passing", PlayerPrefs.GetInt("stat_passing") + 1);
+		}
+	}
+
 	//The round timer starts again from value; 0 means no timer
 	public void SetNewTimerValue(int value)
 	{

@@ -165,6 +165,34 @@ public class GamesTests
 		Assert.StartsWith("PLAYER TWO   15", Gui.winnerText.text);
 	}
 
+	// A pass off the field never lands: once it counts as stopped, a new ball comes in both passing games.
+	[Theory]
+	[InlineData("gs_passingtargets")]
+	[InlineData("gs_sequence")]
+	public void PassingBallThatNeverLandsIsReplaced(string scene)
+	{
+		Start<SimpleMiniGameController>(scene, 1);
+		Host.Advance(7f);
+		GameObject ball = GameObject.FindWithTag("Ball");
+		Swipe(560, 100);
+		Host.Advance(6f);
+		Assert.False(ball);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
+	}
+
+	// Each pass in single player counts, so the main menu shows the passing accuracy as hits out of passes.
+	[Fact]
+	public void PassingTargetsPassesCountTowardsTheAccuracy()
+	{
+		Start<Passing_Targets>("gs_passingtargets", 1);
+		Swipe(-91, 273);
+		Swipe(0, 100);
+		Host.LoadScene("gs_mainmenu");
+		Host.Click(new Vector2(100, 340));
+		Host.Advance(0.1f);
+		Assert.Equal("50%", GameObject.Find("PassingAccuracy").GetComponent<TextMesh>().text);
+	}
+
 	// The board that each part of the chain is: the swipes that pass at boards 0 to 3.
 	static readonly float[][] boards = { new[] { -129f, 258 }, new[] { -47f, 284 }, new[] { 47f, 284 }, new[] { 129f, 258 } };
 

@@ -19,6 +19,7 @@ public static class PassingTargetsScene
 		pt.ballStartPosition = KickingScene.Point("BallStart", new Vector3(0, 1, 0));
 		pt.onBallCollided = SimpleMiniGameController.BallActions.CheckCollisionTag;
 		pt.onBallLanded = SimpleMiniGameController.BallActions.CreateNewBall;
+		pt.onBallStopped = SimpleMiniGameController.BallActions.CreateNewBall;	// a pass that never lands
 		pt.roundTimers = new[] { 30, 30, 28, 28, 26, 26, 24, 24, 22, 22 };
 
 		ShowTargets st = pt.showTargets = new GameObject("ShowTargets").AddComponent<ShowTargets>();

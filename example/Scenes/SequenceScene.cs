@@ -18,6 +18,7 @@ public static class SequenceScene
 		ps.windController = game.AddComponent<Wind>();
 		ps.ballStartPosition = KickingScene.Point("BallStart", new Vector3(0, 1, 0));
 		ps.onBallLanded = SimpleMiniGameController.BallActions.CreateNewBall;
+		ps.onBallStopped = SimpleMiniGameController.BallActions.CreateNewBall;	// a pass that never lands
 
 		SequenceManager sm = ps.sequenceManager = new GameObject("SequenceManager").AddComponent<SequenceManager>();
 		sm.controller = ps;
