@@ -48,11 +48,12 @@ public static class Program
 	}
 
 	// Prints the scene loaded, texts new or changed, objects under canvases shown, hidden or removed, images that changed
-	// sprite and draggable objects that moved, since the last call.
+	// sprite, draggable objects that moved and runners tagged or removed, since the last call.
 	static void Report()
 	{
 		// A scene loaded again under the same name took all the canvases with it.
-		if (Application.loadedLevelName != scene || canvasOf.Count > 0 && canvasOf.Values.All(c => !c)) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
+		bool loaded = Application.loadedLevelName != scene || canvasOf.Count > 0 && canvasOf.Values.All(c => !c);
+		if (loaded) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
 		var now = new Dictionary<UnityEngine.Object, string>();
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>()) now[t] = t.text;
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>()) now[t] = t.text;
@@ -75,8 +76,12 @@ public static class Program
 		var look = new Dictionary<UnityEngine.Object, string>();
 		foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>()) look[i] = "image " + i.name + ": " + (i.sprite ? i.sprite.name : "none");
 		foreach (InputObject_Movement m in UnityEngine.Object.FindObjectsOfType<InputObject_Movement>()) look[m] = m.name + " at " + m.transform.position;
+		foreach (PlayerManager p in UnityEngine.Object.FindObjectsOfType<PlayerManager>()) look[p] = p.name + " tagged " + p.tag;
 		foreach (var kv in look)
 			if (looks.TryGetValue(kv.Key, out string was) && was != kv.Value) Console.WriteLine(kv.Value);
+		// A runner that the ball took off the field, not one that went with its scene
+		foreach (var kv in looks)
+			if (kv.Key is PlayerManager && !kv.Key && !loaded) Console.WriteLine("removed: " + kv.Key.name);
 		looks = look;
 	}
 }

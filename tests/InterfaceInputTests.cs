@@ -111,6 +111,10 @@ public class InterfaceInputTests
 		Assert.Null(GameObject.Find("Remove"));
 		Assert.Equal(new[] { "drop area took Remove" }, log);
 
+		Swipe(640, 480, 900, 480);
+		float x = At("LerpSprite").x;
+		Assert.True(x > 700 && x < 899, "lerp at " + x);
+
 		Swipe(120, 140, 600, 140);
 		InputObject_Movement wait = GameObject.Find("Wait").GetComponent<InputObject_Movement>();
 		Near(600, 140, "Wait");
@@ -119,10 +123,20 @@ public class InterfaceInputTests
 		Host.Step();
 		Near(120, 140, "Wait");
 		Assert.Null(wait.GetComponent<IgnoreRaycast>());
+	}
 
-		Swipe(640, 480, 900, 480);
-		float x = At("LerpSprite").x;
-		Assert.True(x > 700 && x < 899, "lerp at " + x);
+	// The scene's PlayerInput is the one the pieces use: a drag frame raises one drag, so the lerped sprite closes a
+	// third of its gap to the pointer (followAccuracy 20 x 1/60 s), not five ninths.
+	[Fact]
+	public void OneDragFrameMovesTheLerpedSpriteOneLerp()
+	{
+		Host.LoadScene("gs_dragdrop");
+		Host.MouseMove(new Vector2(640, 480));
+		Host.MouseDown();
+		Host.Step();
+		Host.MouseMove(new Vector2(940, 480));
+		Host.Step();
+		Near(740, 480, "LerpSprite");
 	}
 
 	[Fact]
@@ -275,5 +289,21 @@ public class InterfaceInputTests
 		Host.Step();
 		Assert.Equal("HasBall", team.tag);
 		Assert.Null(GameObject.Find("OppositionRunner"));
+	}
+
+	// As the README says: three soft flat passes to the right as play starts meet the team runner, whatever its speed.
+	[Fact]
+	public void ReadmePassesMeetTheTeamRunnerCrossingBehindTheBall()
+	{
+		Host.LoadScene("gs_passingtargets");
+		Host.Advance(0.5f);
+		Host.Click(new Vector2(640, 480));
+		Host.Advance(3.5f);
+		for (int i = 0; i < 3; i++)
+		{
+			Swipe(640, 100, 748, 83);
+			Host.Advance(1.5f);
+		}
+		Assert.Equal("HasBall", GameObject.Find("TeamRunner").tag);
 	}
 }

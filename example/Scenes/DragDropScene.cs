@@ -22,7 +22,7 @@ public static class DragDropScene
 		cam.orthographicSize = 360;
 		// Before PlayerInput, so that the EventSystem holds a piece before PlayerInput makes rays pass through it
 		MenuScenes.Add("EventSystem", null, typeof(EventSystem));
-		MenuScenes.Add("PlayerInput", null, typeof(PlayerInput)).GetComponent<PlayerInput>().tagList.AddRange(new[] { "Red", "Blue" });
+		PlayerInput.Instance.tagList.AddRange(new[] { "Red", "Blue" });
 		RectTransform canvas = (RectTransform)MenuScenes.Add("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
 		canvas.position = new Vector3(640, 360);
 		canvas.sizeDelta = new Vector2(1280, 720);

@@ -51,10 +51,11 @@ public static class PassingTargetsScene
 			st.avoidanceObjects.Add(obstacle.transform);
 		}
 
-		// Runners of both teams crossing the field beyond the targets
+		// Runners of both teams crossing the field just behind the ball, the team's from the right, the opposition's
+		// from the left: at their random 8 to 15 units a second they cross the passing lane in the first seconds of play
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject runner = KickingScene.Box(i == 0 ? "TeamRunner" : "OppositionRunner", new Vector3(i == 0 ? 10 : -10, 1, 20), new Vector3(1, 2, 1));
+			GameObject runner = KickingScene.Box(i == 0 ? "TeamRunner" : "OppositionRunner", new Vector3(i == 0 ? 74 : -68, 1, -1), new Vector3(1, 2, 1));
 			PlayerManager pm = runner.AddComponent<PlayerManager>();
 			pm.left = i == 0;
 			pm.right = i == 1;
