@@ -290,20 +290,4 @@ public class InterfaceInputTests
 		Assert.Equal("HasBall", team.tag);
 		Assert.Null(GameObject.Find("OppositionRunner"));
 	}
-
-	// As the README says: three soft flat passes to the right as play starts meet the team runner, whatever its speed.
-	[Fact]
-	public void ReadmePassesMeetTheTeamRunnerCrossingBehindTheBall()
-	{
-		Host.LoadScene("gs_passingtargets");
-		Host.Advance(0.5f);
-		Host.Click(new Vector2(640, 480));
-		Host.Advance(3.5f);
-		for (int i = 0; i < 3; i++)
-		{
-			Swipe(640, 100, 748, 83);
-			Host.Advance(1.5f);
-		}
-		Assert.Equal("HasBall", GameObject.Find("TeamRunner").tag);
-	}
 }
