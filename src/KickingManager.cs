@@ -89,8 +89,13 @@ public class KickingManager : SimpleMiniGameController {
 		CurrentAttemptComplete();
 	}
 	
-	// The game is over: the next "p" starts a new one with the same number of players.
+	// The game is over: one player sees the final score, and the next "p" starts a new game with
+	// the same number of players.
 	public override void GameComplete(){
+		if (numberOfPlayers == NumberOfPlayers.One)
+		{
+			gui.MiniGameEnded();
+		}
 		players.Clear();
 		SetupPlayers();
 		currentPlayerIndex = 0;

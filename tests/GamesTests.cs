@@ -35,7 +35,7 @@ public class GamesTests
 
 	static GUIController Gui => Object.FindObjectOfType<GUIController>();
 
-	// Job 4: one player, "p" puts up one ball, a swipe lands it on the middle plate and scores its TargetValue.
+	// Job 4: one player, "p" puts up one ball, a swipe lands it on the middle plate and scores its TargetValue; five kicks end the game.
 	[Fact]
 	public void KickingSwipeOntoAPlateScoresItsValue()
 	{
@@ -48,6 +48,19 @@ public class GamesTests
 		Swipe(0, 360);
 		Assert.Contains("Ball On Target!", log);
 		Assert.Equal(50, km.players[0].totalScore);
+
+		// The fifth kick ends the game on the game-over panel with the total, the best score at the next start
+		for (int kick = 1; kick < 5; kick++)
+		{
+			Assert.False(Gui.gameOver.activeSelf);
+			Host.Advance(1f);
+			Swipe(0, 360);
+		}
+		Host.Advance(1f);
+		Assert.True(Gui.gameOver.activeSelf);
+		Assert.Equal("250", Gui.finalScoreText.text);
+		Start<KickingManager>("gs_kicking", 1);
+		Assert.Equal("250", Gui.highScoreText.text);
 	}
 
 	// Job 4, two players: the turn passes by itself after each kick with the scores on screen until the kick, all the
@@ -67,6 +80,7 @@ public class GamesTests
 		}
 		Assert.Equal(new[] { "One", "Two", "Three", "Four", "Five" }.SelectMany(n => new[] { "Player One Attempt " + n, "Player Two Attempt " + n }), banners);
 		Assert.Equal(2, Gui.allScoresText.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+		Assert.False(Gui.gameOver.activeSelf);
 		Assert.Equal(10, GameObject.FindGameObjectsWithTag("Ball").Length);
 
 		Host.PressKey(KeyCode.P);
