@@ -92,8 +92,7 @@ public class KickingManager : SimpleMiniGameController {
 	// The game is over: one player sees the final score, and the next "p" starts a new game with
 	// the same number of players.
 	public override void GameComplete(){
-		if (numberOfPlayers == NumberOfPlayers.One)
-		{
+		if (numberOfPlayers == NumberOfPlayers.One) {
 			gui.MiniGameEnded();
 		}
 		players.Clear();
