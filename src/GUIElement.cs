@@ -460,9 +460,9 @@ public class GUIElement : MonoBehaviour {
 				//if not a loop, adds the time play back to the total playback time.
 				totalTime = totalTime + item.time;
 			}
-			//update the total playback time in the data to show in the editor.
-			animationEvent.totalPlaybackTime = totalTime;
 		}
+		//update the total playback time in the data to show in the editor.
+		animationEvent.totalPlaybackTime = totalTime;
 	}
 
 	/// <summary>

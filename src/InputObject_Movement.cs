@@ -124,7 +124,7 @@ public class InputObject_Movement : PlayerInput, IBeginDragHandler, IDragHandler
 		if (this.canvas == null)
 		{
             Transform p = base.transform.parent;
-            this.canvas = p.GetComponentInParent<Canvas>();
+            if (p != null) this.canvas = p.GetComponentInParent<Canvas>();
 			if (this.canvas == null)
 			{
 				Debug.LogError("InputObject : " + base.gameObject.name + "Set to SpaceType:Canvas, but no canvas found in parent");

@@ -94,7 +94,8 @@ public class SequenceManager : MonoBehaviour
 	public void SequenceTargetHit(int targetIndex)
 	{
 		// Hits must match the front of the list; a correct hit removes it, so the list empties on
-		// success.
+		// success, and a hit before the next chain is chosen is ignored.
+		if (currentSequenceParts.Count == 0) return;
 		if (targetIndex == currentSequenceParts[0].targetIndex)
 		{
 			currentSequenceParts[0].QuickHighlight();

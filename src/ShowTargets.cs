@@ -207,13 +207,11 @@ public class ShowTargets : MonoBehaviour {
 			return;
 		}
 		
-		// Int Random.Range excludes the max, so the last slot and the last avoidance object are
-		// never chosen; a list with a single entry returns 0.
-		int randomAvoidance = Random.Range(0, availableObstaclePositions.Count - 1); // select from available positions
+		int randomAvoidance = Random.Range(0, availableObstaclePositions.Count); // select from available positions
 		
 		Debug.Log(randomAvoidance);
 		
-		int randomObjectNumber = Random.Range(0, avoidanceObjects.Count - 1); // select from avoidance objects list
+		int randomObjectNumber = Random.Range(0, avoidanceObjects.Count); // select from avoidance objects list
 		
 		Debug.Log(randomObjectNumber);
 		
