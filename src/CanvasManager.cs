@@ -56,7 +56,7 @@ public class CanvasManager : MonoBehaviour {
         }
         GameObject newUIElement = (GameObject)Instantiate(Resources.Load(p));
         if (mainCanvas != null) {
-            newUIElement.transform.SetParent(mainCanvas.transform);
+            newUIElement.transform.SetParent(mainCanvas.transform, false);
         }
         else {
             Debug.Log("Trying to set parent, but still no canvas! ");

@@ -55,13 +55,13 @@ public class GUIButton : MonoBehaviour {
 	
 	public void ButtonHit() {
 		// Set before the Invoke calls because Invoke runs on scaled time, so while timeScale is 0
-		// the delayed calls never fire.
+		// the delayed calls never fire: a button that stays paused sends its signal at once.
 		if(shouldUnpause) Time.timeScale = 1;
-		// The collider stays off for one second so repeated taps cannot send the signal twice.
-		this.collider.enabled = false;
+		// Unless paused, the collider stays off for one second so repeated taps cannot send the signal twice.
+		this.collider.enabled = Time.timeScale == 0;
 		Invoke("ReEnableCollider", 1);
 		if(!dontAnimate) LeanTween.scale(gameObject, new Vector3(0.4f, 0.4f, 0.4f), 0.7f).setEase(LeanTweenType.punch);
-		Invoke("SendSignal", 0.1f);
+		if(Time.timeScale == 0) SendSignal(); else Invoke("SendSignal", 0.1f);
 		
 		PlayButtonAudio();
 	}

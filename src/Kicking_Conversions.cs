@@ -236,7 +236,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 	        {
 	            difficulty = 1;
 	        }
-	        else if (correctAnswers > 8)
+	        else if (correctAnswers > 7)
 	        {
 	            difficulty = 2;
 	        }
@@ -293,6 +293,7 @@ public class Kicking_Conversions : SimpleMiniGameController
 			// leftover fraction.
 			gameEndCondition = 0;
 			gui.UpdateFill(0,30);
+			time = false;
     		GameComplete();
     	}
     }

@@ -54,9 +54,8 @@ public class QuestionParses : MonoBehaviour
 		hardQuestions.Clear();
 
 		// Each line needs at least seven tab fields: index 1 question, 2 correct, 3 to 5 wrong
-		// answers, 6 difficulty. A shorter line, such as a trailing blank one, throws
-		// IndexOutOfRange.
-		string[] stringArray = qs.text.Split ("\n" [0]);
+		// answers, 6 difficulty. Empty lines, such as a trailing one, are skipped.
+		string[] stringArray = qs.text.Split (new[] {"\n" [0]}, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		for (int i = 0; i < stringArray.Length; i++) 
 		{

@@ -56,9 +56,7 @@ public class UIElementTrackSprite : MonoBehaviour {
 			if(mainCamera != null && thisTransform != null && canvasRect != null)
 			{
 
-				// Projects the sprite's localPosition, which matches its world position only when
-				// it has no parent transform.
-				Vector2 WorldObject_ScreenPosition=mainCamera.WorldToViewportPoint(refSprite.transform.localPosition);
+				Vector2 WorldObject_ScreenPosition=mainCamera.WorldToViewportPoint(refSprite.transform.position);
 
 				// Maps viewport coordinates (0 to 1) to a position centred on the canvas. Example:
 				// with a canvas 800 wide, a viewport x of 0.75 gives 0.75 * 800 - 400 = 200.

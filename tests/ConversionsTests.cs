@@ -136,8 +136,8 @@ public class ConversionsTests
 		Assert.Equal(string.Concat(Game.highScoreOrder.Select(s => "PLAYER " + Game.intToWord(s.playerIndex).ToUpper() + "   " + s.score + "\n")), Gui.winnerText.text);
 	}
 
-	// Job 3: the resource splits into three pools; a pool deals each of its questions once, and when it empties all
-	// three pools are read again.
+	// Job 3: the resource (ending with a newline, as text files do) splits into three pools; a pool deals each of its
+	// questions once, and when it empties all three pools are read again.
 	[Fact]
 	public void QuestionPoolsDealWithoutRepeatsAndAllRefillWhenOneEmpties()
 	{
@@ -188,6 +188,19 @@ public class ConversionsTests
 		Assert.True(Gui.gameOver.activeSelf);
 		Assert.Equal(0f, Gui.timerBar.fillAmount);
 		Assert.Single(AnalyticsController.Instance.events, e => e.StartsWith("PlayComplete"));
+	}
+
+	// A second or less left when the next question is due ends the game there, and the clock stops at zero.
+	[Fact]
+	public void TooLittleTimeForTheNextQuestionEndsTheGameAndStopsTheClock()
+	{
+		Start(1);
+		AnswerRight();
+		Game.gameEndCondition = 0.5f;
+		Game.ShowQuestion();
+		Host.Advance(1f);
+		Assert.True(Gui.gameOver.activeSelf);
+		Assert.Equal(0f, Game.gameEndCondition);
 	}
 
 	// A ball through the star gains 10 s and shows the bonus; it then no longer counts for the posts behind.

@@ -203,6 +203,13 @@ public class InterfaceInputTests
 		Host.Click(music);
 		Host.Advance(0.2f);
 		Assert.Equal(0, DataManager.Instance.GetData(DataManager.DataType.MusicState));
+		// While the game is paused a button that does not unpause still sends its message
+		Host.Advance(1f);
+		Time.timeScale = 0;
+		Host.Click(music);
+		Host.Step();
+		Assert.Equal(1, DataManager.Instance.GetData(DataManager.DataType.MusicState));
+		Time.timeScale = 1;
 
 		Assert.True(Chosen("Offline") && !Chosen("Online"));
 		Host.Click(online);

@@ -124,6 +124,7 @@ public class InterfaceTests
 		Assert.Null(main.GetComponent<GetMainCanvasCamera>());
 		Assert.Null(Find<Camera>("UICamera").GetComponent<RegisterUICameraWithMainCanvas>());
 		Assert.Same(main.transform, Find<Transform>("Title(Clone)").parent);
+		Assert.Equal(new Vector3(0, 300), Find<Transform>("Title(Clone)").localPosition);
 		Transform tag = Find<Transform>("BadgeTag");
 		Assert.Same(main.transform, tag.parent);
 		Transform badge = Find<Transform>("Badge");
@@ -135,6 +136,18 @@ public class InterfaceTests
 		Assert.Equal(new Vector2(64, 32), spriteTag.sizeDelta);
 		Host.Advance(0.55f);
 		Near(new Vector3(124.7f, 0), spriteTag.anchoredPosition, 6);
+
+		// A sprite under a parent is followed at its world place; a scaled canvas keeps a new element's prefab layout
+		Transform marker = Find<Transform>("Marker");
+		new GameObject("Holder").transform.position = marker.position;
+		marker.SetParent(GameObject.Find("Holder").transform);
+		Vector2 before = spriteTag.anchoredPosition;
+		Host.Step();
+		Near(before, spriteTag.anchoredPosition, 6);
+		main.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		Transform title = CanvasManager.Instance.AddNewUIElementFromResources("ui/title").transform;
+		Assert.Equal(Vector3.one, title.localScale);
+		Assert.Equal(new Vector3(0, 300), title.localPosition);
 	}
 
 	static GUIElement Element(string name, Transform parent, GUIElement.IsCanvasObject canvas)

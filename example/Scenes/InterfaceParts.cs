@@ -100,8 +100,9 @@ public static class InterfaceParts
 		spriteTag.AddComponent<UIElementTrackSprite>().refSprite = marker.GetComponent<SpriteRenderer>();
 		spriteTag.SetActive(true);
 
-		// An element added from Resources, and one that CanvasManager parents under the main canvas, following the badge
-		Text title = UI<Text>("Title", null, 640, 660, 400);
+		// An element added from Resources at its place on the canvas, and one that CanvasManager parents under the main
+		// canvas, following the badge
+		Text title = UI<Text>("Title", null, 0, 300, 400);
 		title.text = "INTERFACE";
 		Host.RegisterPrefab("ui/title", title.gameObject);
 		CanvasManager.Instance.AddNewUIElementFromResources("ui/title");
