@@ -139,8 +139,9 @@ public class InterfaceTests
 
 		// A sprite under a parent is followed at its world place; a scaled canvas keeps a new element's prefab layout
 		Transform marker = Find<Transform>("Marker");
-		new GameObject("Holder").transform.position = marker.position;
-		marker.SetParent(GameObject.Find("Holder").transform);
+		Transform holder = new GameObject("Holder").transform;
+		holder.position = marker.position;
+		marker.SetParent(holder);
 		Vector2 before = spriteTag.anchoredPosition;
 		Host.Step();
 		Near(before, spriteTag.anchoredPosition, 6);
