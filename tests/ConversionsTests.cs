@@ -1,4 +1,4 @@
-// Jobs 1 to 3: the conversions quiz game for one and for several players and its question pool, through the example's
+// The conversions quiz game for one and for several players and its question pool, through the example's
 // scene, then the rules they rest on.
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +57,7 @@ public class ConversionsTests
 		Host.Advance(2f);
 	}
 
-	// Job 1: tutorial, a wrong answer then a right one, a kick through the posts, time out, Retry and Quit.
+	// One player: tutorial, a wrong answer then a right one, a kick through the posts, time out, Retry and Quit.
 	[Fact]
 	public void SinglePlayerAnswersKicksThroughThePostsAndPlaysUntilTimeRunsOut()
 	{
@@ -109,7 +109,7 @@ public class ConversionsTests
 		Assert.Equal("gs_mainmenu", Application.loadedLevelName);
 	}
 
-	// Job 2: two players take turns on the same five spots, each turn announced on the ready screen, then the winner.
+	// Two players take turns on the same five spots, each turn announced on the ready screen, then the winner.
 	[Fact]
 	public void TwoPlayersAlternateOnTheSameSpotsForFiveRoundsThenTheWinnerShows()
 	{
@@ -136,7 +136,7 @@ public class ConversionsTests
 		Assert.Equal(string.Concat(Game.highScoreOrder.Select(s => "PLAYER " + Game.intToWord(s.playerIndex).ToUpper() + "   " + s.score + "\n")), Gui.winnerText.text);
 	}
 
-	// Job 3: the resource (ending with a newline, as text files do) splits into three pools; a pool deals each of its
+	// The question pool: the resource (ending with a newline, as text files do) splits into three pools; a pool deals each of its
 	// questions once, and when it empties all three pools are read again.
 	[Fact]
 	public void QuestionPoolsDealWithoutRepeatsAndAllRefillWhenOneEmpties()

@@ -1,4 +1,4 @@
-// Jobs 4 to 6: the kicking, passing targets and passing sequence games, through the example's scenes.
+// The kicking, passing targets and passing sequence games, through the example's scenes.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -35,7 +35,7 @@ public class GamesTests
 
 	static GUIController Gui => Object.FindObjectOfType<GUIController>();
 
-	// Job 4: one player, "p" puts up one ball, a swipe lands it on the middle plate and scores its TargetValue; five kicks end the game.
+	// Kicking, one player: "p" puts up one ball, a swipe lands it on the middle plate and scores its TargetValue; five kicks end the game.
 	[Fact]
 	public void KickingSwipeOntoAPlateScoresItsValue()
 	{
@@ -63,7 +63,7 @@ public class GamesTests
 		Assert.Equal("250", Gui.highScoreText.text);
 	}
 
-	// Job 4, two players: the turn passes by itself after each kick with the scores on screen until the kick, all the
+	// Kicking, two players: the turn passes by itself after each kick with the scores on screen until the kick, all the
 	// scores show after each round and the fifth round ends the game; a further "p" and kick start a new one.
 	[Fact]
 	public void KickingTurnsPassAndTheFifthRoundEndsTheGame()
@@ -127,7 +127,7 @@ public class GamesTests
 		Assert.Equal(new[] { 0f, 50f }, km.highScoreOrder.Select(s => s.score));
 	}
 
-	// Job 5: one player passes at the three targets; each hit scores, the cleared round brings the next with its timer.
+	// Passing targets: one player passes at the three targets; each hit scores, the cleared round brings the next with its timer.
 	[Fact]
 	public void PassingTargetsRoundOfHitsScoresAndBringsTheNextRound()
 	{
@@ -236,7 +236,7 @@ public class GamesTests
 	// The board that each part of the chain is: the swipes that pass at boards 0 to 3.
 	static readonly float[][] boards = { new[] { -129f, 258 }, new[] { -47f, 284 }, new[] { 47f, 284 }, new[] { 129f, 258 } };
 
-	// Job 6: the chain is shown with no ball to kick, then passes at it in order complete it and the next is shown.
+	// Passing sequence: the chain is shown with no ball to kick, then passes at it in order complete it and the next is shown.
 	[Fact]
 	public void SequenceChainShownThenHitInOrderScoresAndTheNextComes()
 	{

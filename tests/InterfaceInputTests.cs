@@ -1,4 +1,4 @@
-// Jobs 11, 13, 14 and 16 through the example's scenes: the main menu's stats, audio and social buttons, the
+// Through the example's scenes: the main menu's stats, audio and social buttons, the
 // drag-and-drop scene, and the scene behaviours; then the rules of release, selection, drops and buttons.
 using System;
 using System.Collections.Generic;
@@ -41,7 +41,7 @@ public class InterfaceInputTests
 	static void Swipe(float x1, float y1, float x2, float y2) => Host.Drag(new Vector2(x1, y1), new Vector2(x2, y2), 0.3f);
 
 	[Fact]
-	public void Job11_MainMenuShowsTheStatsAndAudioStatesThatSurviveARestart()
+	public void MainMenuShowsTheStatsAndAudioStatesThatSurviveARestart()
 	{
 		PlayerPrefs.SetInt("gs_conversions_best", 42);
 		PlayerPrefs.SetInt("stat_conversions", 20);
@@ -84,7 +84,7 @@ public class InterfaceInputTests
 	}
 
 	[Fact]
-	public void Job13_ListedPiecesAreDraggedOnTheCanvasOrTheScreenAndDropAreasTakeOnlyTheirTag()
+	public void ListedPiecesAreDraggedOnTheCanvasOrTheScreenAndDropAreasTakeOnlyTheirTag()
 	{
 		Host.LoadScene("gs_dragdrop");
 		Swipe(120, 620, 980, 500);		// Drop, red, onto the red area
@@ -171,7 +171,7 @@ public class InterfaceInputTests
 	}
 
 	[Fact]
-	public void Job14_GooglePlayButtonSignsInThenShowsItsButtonsIgnoringPressesWithinSixTenthsOfASecond()
+	public void GooglePlayButtonSignsInThenShowsItsButtonsIgnoringPressesWithinSixTenthsOfASecond()
 	{
 		Menu();
 		Host.Click(online);
@@ -224,7 +224,7 @@ public class InterfaceInputTests
 	}
 
 	[Fact]
-	public void Job16_CameraFollowsTheBallTheSwipeTrailRemovesItselfAndThePunchTesterAnswersItsKeys()
+	public void CameraFollowsTheBallTheSwipeTrailRemovesItselfAndThePunchTesterAnswersItsKeys()
 	{
 		Host.LoadScene("gs_kicking");
 		Host.Advance(0.5f);

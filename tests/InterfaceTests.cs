@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7 to 10 through the splash scene's interface parts (InterfaceParts), then the rules they rest on.
+// Through the splash scene's interface parts (InterfaceParts), then the rules they rest on.
 [Collection("Engine")]
 public class InterfaceTests
 {
@@ -24,7 +24,7 @@ public class InterfaceTests
 		Assert.True((expected - actual).magnitude < within, "expected " + expected + ", got " + actual);
 	}
 
-	// Job 7: the in list moves, fades and sounds; the spinner turns from its start; the button's down and up lists
+	// Animation lists: the in list moves, fades and sounds; the spinner turns from its start; the button's down and up lists
 	[Fact]
 	public void SplashElementsPlayTheirAnimationLists()
 	{
@@ -52,7 +52,7 @@ public class InterfaceTests
 		Assert.Contains("sound: button_up", log);
 	}
 
-	// Job 8: "Interface" waits each step in sequence (the in list's total of 1 s), then "InterfaceOut" plays at once
+	// Flows: "Interface" waits each step in sequence (the in list's total of 1 s), then "InterfaceOut" plays at once
 	[Fact]
 	public void SplashFlowPlaysItsEventsInSequence()
 	{
@@ -79,7 +79,7 @@ public class InterfaceTests
 		Assert.Equal("gs_mainmenu", Application.loadedLevelName);
 	}
 
-	// Job 9: the registered canvases get their cameras; the in list's effect goes on the front canvas, follows the
+	// Canvas effects: the registered canvases get their cameras; the in list's effect goes on the front canvas, follows the
 	// badge and plays after its delay; the spinner's burst moves onto the back canvas; a target's end ends its effect
 	[Fact]
 	public void SplashEffectsGoOnTheirCanvasAndFollowTheirElement()
@@ -110,7 +110,7 @@ public class InterfaceTests
 		Assert.False(sparkle);
 	}
 
-	// Job 10: the UI camera set on the main canvas once, an element from Resources and one added under it, one
+	// Canvas and camera wiring: the UI camera set on the main canvas once, an element from Resources and one added under it, one
 	// following the badge plus its offsets and one on the swinging sprite from its enabling on
 	[Fact]
 	public void SplashElementsSitUnderTheMainCanvasAndFollowTheirTargets()

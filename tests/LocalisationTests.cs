@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 12 through the main menu: its language toggle switches the texts and sprites, and the language survives a restart;
+// Through the main menu: its language toggle switches the texts and sprites, and the language survives a restart;
 // then the rules of notifying, texts that do not track, and unknown stored values.
 [Collection("Engine")]
 public class LocalisationTests
@@ -20,7 +20,7 @@ public class LocalisationTests
 		GameObject.Find("Title").GetComponent<Image>().sprite.name, GameObject.Find("TitleSprite").GetComponent<SpriteRenderer>().sprite.name };
 
 	[Fact]
-	public void Job12_MainMenuToggleSwitchesTextsAndSpritesAndTheLanguageSurvivesARestart()
+	public void MainMenuToggleSwitchesTextsAndSpritesAndTheLanguageSurvivesARestart()
 	{
 		Host.Reset();
 		Menu();

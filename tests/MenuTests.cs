@@ -1,4 +1,4 @@
-// Job 15: the splash and the main menu, through the example's scenes.
+// The splash and the main menu, through the example's scenes.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The interface parts of jobs 7 to 10 that a scene holds: the canvas tagged MainCanvas with its UI camera, the front
+// The interface parts that a scene holds: the canvas tagged MainCanvas with its UI camera, the front
 // and back effect canvases and cameras, GUIElements using every event type, the flows "Interface" (in sequence) and
 // "InterfaceOut" (at once) using every flow action, an element added from Resources and elements tracking a sprite and an image.
 using UnityEngine;

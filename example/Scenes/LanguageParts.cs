@@ -1,4 +1,4 @@
-// The main menu's parts of job 12, under its MainMenu panel: the language toggle (a GUIButton hit through its
+// The main menu's language parts, under its MainMenu panel: the language toggle (a GUIButton hit through its
 // collider, sending ToggleLanguage to LocalisationController; its caption names the other language), a text,
 // an Image and a SpriteRenderer, each a SwitchAssetLocalisation that follows the language.
 using System;

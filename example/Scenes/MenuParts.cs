@@ -1,4 +1,4 @@
-// The main menu's parts of jobs 11 and 14, under its MainMenu panel: the stats texts, the audio buttons showing their
+// The main menu's stats and button parts, under its MainMenu panel: the stats texts, the audio buttons showing their
 // saved state, and buttons that input reaches through their colliders (a camera with a PhysicsRaycaster sees world
 // units as screen pixels): the Online/Offline radio group animates the Google Play button in and out; that button
 // signs in, then shows or hides its leaderboard and achievement buttons.
