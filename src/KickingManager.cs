@@ -52,7 +52,7 @@ public class KickingManager : SimpleMiniGameController {
 	
 	public override void CreateNewBall(){
 		players[currentPlayerIndex].attempts++;
-		ballInPlay = GeNewBall();
+		ballInPlay = GetNewBall();
 		smoothFollow.distance = cameraDistance;
 		smoothFollow.height = cameraHeight;
 		MoveCameraToPos(new Vector3 (-76.35449f, -58.71435f, -198.1448f));		
@@ -143,7 +143,7 @@ public class KickingManager : SimpleMiniGameController {
 		ballInPlay.GetComponent<Ball>().SetupBall();
 	}
 	
-	private GameObject GeNewBall(){
+	private GameObject GetNewBall(){
 		GameObject ball = Instantiate(ballPrefab) as GameObject;
 		ball.transform.position = ballStartPosition.position;
 		// The ball is raised 5 units along its own up axis above the start point.

@@ -14,7 +14,7 @@ public class PFXCanvases : MonoBehaviour {
 		return frontCanvas;
 	}
 
-	public Canvas ReturnBackBackCanvas()
+	public Canvas ReturnBackCanvas()
 	{
 		return backCanvas;
 	}

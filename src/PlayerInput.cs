@@ -138,7 +138,7 @@ public class PlayerInput : MonoBehaviour
 		// carry a listed tag.
 		if (Physics.Raycast(ray, out raycastHit, 100f))
 		{
-			bool flag = this.CheckHitObjecWithTagList(raycastHit.collider.gameObject.tag);
+			bool flag = this.CheckHitObjectWithTagList(raycastHit.collider.gameObject.tag);
 			if (flag)
 			{
 				InputObject_Movement component = raycastHit.collider.gameObject.GetComponent<InputObject_Movement>();
@@ -153,7 +153,7 @@ public class PlayerInput : MonoBehaviour
 		}
 	}
 
-	private bool CheckHitObjecWithTagList(string tag)
+	private bool CheckHitObjectWithTagList(string tag)
 	{
 		using (List<string>.Enumerator enumerator = this.tagList.GetEnumerator())
 		{

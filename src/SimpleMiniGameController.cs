@@ -360,7 +360,7 @@ public class SimpleMiniGameController : MonoBehaviour
 	/// Maps a zero-based index 0..4 to the English word one higher. Any other value returns an
 	/// empty string.
 	/// </summary>
-	public string inToWordEnglish(int intToParse)
+	public string intToWordEnglish(int intToParse)
 	{
 		string intToWord = string.Empty;
 		
