@@ -229,17 +229,17 @@ public class InputObject_Movement : PlayerInput, IBeginDragHandler, IDragHandler
 	private void MoveOnScreenSpace()
 	{
 		Vector3 mousePosition = Input.mousePosition;
-		Vector3 vector = Camera.main.ScreenToWorldPoint(mousePosition);
+		Vector3 worldPoint = Camera.main.ScreenToWorldPoint(mousePosition);
 		switch (this.followType)
 		{
 		case InputObject_Movement.FollowType.Standard:
-			this.SetPosition(new Vector3(vector.x, vector.y, this.thisTransform.position.z));
+			this.SetPosition(new Vector3(worldPoint.x, worldPoint.y, this.thisTransform.position.z));
 			break;
 		case InputObject_Movement.FollowType.Lerp:
 			// Lerp factor is followAccuracy times frame time, e.g. 1 at 60 fps closes about 1/60
 			// of the gap per frame, so larger values follow more tightly; a product above 1 is
 			// clamped by Lerp.
-			this.thisTransform.position = Vector3.Lerp(this.thisTransform.position, new Vector3(vector.x, vector.y, this.thisTransform.position.z), this.followAccuracy * Time.deltaTime);
+			this.thisTransform.position = Vector3.Lerp(this.thisTransform.position, new Vector3(worldPoint.x, worldPoint.y, this.thisTransform.position.z), this.followAccuracy * Time.deltaTime);
 			break;
 		default:
 			return;

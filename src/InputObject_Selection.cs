@@ -253,47 +253,45 @@ public class InputObject_Selection : MonoBehaviour
 
 	public void CreateOverlay()
 	{
-		GameObject gameObject = this.NewEmptyElement();
-		gameObject.name = "Overlay";
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = base.gameObject.GetComponent<RectTransform>().sizeDelta;
-		this.overlay.container = gameObject;
-		this.overlay.guianimator = gameObject.AddComponent<GUIElement>();
+		GameObject element = this.NewEmptyElement();
+		element.name = "Overlay";
+		RectTransform elementRect = element.GetComponent<RectTransform>();
+		elementRect.sizeDelta = base.gameObject.GetComponent<RectTransform>().sizeDelta;
+		this.overlay.container = element;
+		this.overlay.guianimator = element.AddComponent<GUIElement>();
 		// The overlay is drawn last, on top of its siblings, while the icon goes first, behind
 		// them.
-		component.SetAsLastSibling();
+		elementRect.SetAsLastSibling();
 	}
 
 	private GameObject NewEmptyElement()
 	{
 		// Each element is a copy of the prefab, placed as a child at the parent's anchor with unit
 		// scale.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("buttonelements/p_ui_emptyelement"));
-		gameObject.transform.parent = base.gameObject.transform;
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		component.anchoredPosition = Vector2.zero;
-		gameObject.transform.localScale = Vector3.one;
-		return gameObject;
+		GameObject element = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("buttonelements/p_ui_emptyelement"));
+		element.transform.parent = base.gameObject.transform;
+		element.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+		element.transform.localScale = Vector3.one;
+		return element;
 	}
 
 	public void CreateIcon()
 	{
-		GameObject gameObject = this.NewEmptyElement();
-		gameObject.name = "Icon";
-		this.icon.container = gameObject;
-		this.icon.guianimator = gameObject.AddComponent<GUIElement>();
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		component.SetAsFirstSibling();
+		GameObject element = this.NewEmptyElement();
+		element.name = "Icon";
+		this.icon.container = element;
+		this.icon.guianimator = element.AddComponent<GUIElement>();
+		element.GetComponent<RectTransform>().SetAsFirstSibling();
 	}
 
 	public void CreateLabel()
 	{
-		GameObject gameObject = this.NewEmptyElement();
-		gameObject.name = "Label";
+		GameObject element = this.NewEmptyElement();
+		element.name = "Label";
 		// The Image is removed first because a Text graphic cannot share the object with another
 		// graphic.
-		UnityEngine.Object.DestroyImmediate(gameObject.GetComponent<Image>());
-		this.label = gameObject.AddComponent<Text>();
+		UnityEngine.Object.DestroyImmediate(element.GetComponent<Image>());
+		this.label = element.AddComponent<Text>();
 	}
 
 	private void ResetButton()

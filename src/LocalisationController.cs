@@ -18,10 +18,10 @@ public class LocalisationController : MonoBehaviour
             // AddComponent runs Awake straight away, which assigns instance before it is returned.
             if (LocalisationController.instance == null)
             {
-                GameObject gameObject = new GameObject();
-                gameObject.name = "LocalisationController";
-                gameObject.AddComponent<LocalisationController>();
-                UnityEngine.Object.DontDestroyOnLoad(gameObject);
+                GameObject container = new GameObject();
+                container.name = "LocalisationController";
+                container.AddComponent<LocalisationController>();
+                UnityEngine.Object.DontDestroyOnLoad(container);
                 return LocalisationController.instance;
             }
             return LocalisationController.instance;
@@ -62,8 +62,7 @@ public class LocalisationController : MonoBehaviour
 
 	public int ReturnActiveLanguageIdentifier()
 	{
-		int data = DataManager.Instance.GetData(DataManager.DataType.Language);
-		return data;
+		return DataManager.Instance.GetData(DataManager.DataType.Language);
 	}
 
 	/// <summary>
@@ -94,16 +93,16 @@ public class LocalisationController : MonoBehaviour
 	/// </summary>
 	public void SetLanguageAtStart(LocalisationData.Languages newLanguage)
 	{
-		int num = 0;
+		int languageIndex = 0;
 		switch (newLanguage)
 		{
             case LocalisationData.Languages.English:
-			num = 0;
+			languageIndex = 0;
             // With only two languages, the previous one is taken to be the other language.
             prevLanguageIdentifierString = "cy";
 			break;
             case LocalisationData.Languages.Welsh:
-			num = 1;
+			languageIndex = 1;
                 prevLanguageIdentifierString = "en";
 			break;
             default:
@@ -111,9 +110,8 @@ public class LocalisationController : MonoBehaviour
 		}
 		// Saved before ChangeLanguage, because the identifier passed to it is read back from the
 		// stored data.
-		DataManager.Instance.SaveData(DataManager.DataType.Language, num);
-		SmartLocalization.LanguageManager instance = SmartLocalization.LanguageManager.Instance;
-		instance.ChangeLanguage(this.ReturnActiveLanguageIdentifierString());
+		DataManager.Instance.SaveData(DataManager.DataType.Language, languageIndex);
+		SmartLocalization.LanguageManager.Instance.ChangeLanguage(this.ReturnActiveLanguageIdentifierString());
         if (LocalisationController.LanguageChanged != null)
         { 
             LocalisationController.LanguageChanged();
@@ -122,26 +120,24 @@ public class LocalisationController : MonoBehaviour
 
 	public void SetLanguage(LocalisationData.Languages newLanguage)
 	{
-		LocalisationData.Languages a = this.ReturnActiveLanguage();
-        if (newLanguage != a)
+        if (newLanguage != this.ReturnActiveLanguage())
         { 
-		    int num = 0;
+		    int languageIndex = 0;
 		    switch (newLanguage)
 		    {
                 case LocalisationData.Languages.English:
-                    num = 0;
+                    languageIndex = 0;
                           prevLanguageIdentifierString = "cy";
                     break;
                 case LocalisationData.Languages.Welsh:
-                    num = 1;
+                    languageIndex = 1;
                         prevLanguageIdentifierString = "en";
                     break;
                 default:
                     break;
             }
-		    DataManager.Instance.SaveData(DataManager.DataType.Language, num);
-            SmartLocalization.LanguageManager instance = SmartLocalization.LanguageManager.Instance;
-		    instance.ChangeLanguage(this.ReturnActiveLanguageIdentifierString());
+		    DataManager.Instance.SaveData(DataManager.DataType.Language, languageIndex);
+		    SmartLocalization.LanguageManager.Instance.ChangeLanguage(this.ReturnActiveLanguageIdentifierString());
             if (LocalisationController.LanguageChanged != null)
             {
                 LocalisationController.LanguageChanged();
@@ -152,8 +148,7 @@ public class LocalisationController : MonoBehaviour
 	public void ToggleLanguage()
 	{
 		// Flips between the two languages; any other stored value changes nothing.
-		int num = this.ReturnActiveLanguageIdentifier();
-		switch (num)
+		switch (this.ReturnActiveLanguageIdentifier())
 		{
             case 0:
                 this.SetLanguage(LocalisationData.Languages.Welsh);

@@ -115,8 +115,8 @@ public class PlayerInput : MonoBehaviour
 	{
 		Vector3 mousePosition = Input.mousePosition;
 		// Movement above 0.05 pixels since the last sample counts as dragging.
-		float num = Vector3.Distance(mousePosition, this.lastPos);
-		if (num > 0.05f)
+		float distance = Vector3.Distance(mousePosition, this.lastPos);
+		if (distance > 0.05f)
 		{
 			this.lastPos = mousePosition;
 			if (this.state != InputState.Dragging)
@@ -138,15 +138,14 @@ public class PlayerInput : MonoBehaviour
 		// carry a listed tag.
 		if (Physics.Raycast(ray, out raycastHit, 100f))
 		{
-			bool flag = this.CheckHitObjectWithTagList(raycastHit.collider.gameObject.tag);
-			if (flag)
+			if (this.CheckHitObjectWithTagList(raycastHit.collider.gameObject.tag))
 			{
-				InputObject_Movement component = raycastHit.collider.gameObject.GetComponent<InputObject_Movement>();
+				InputObject_Movement inputObject = raycastHit.collider.gameObject.GetComponent<InputObject_Movement>();
 				// The hit object is expected to carry InputObject_Movement; Register runs before
 				// ObjectSelected raises Down to the newly subscribed listeners.
-				if (component.onDown == InteractionEnabled.Yes)
+				if (inputObject.onDown == InteractionEnabled.Yes)
 				{
-					component.Register();
+					inputObject.Register();
 					this.SetNewState(InputState.ObjectSelected);
 				}
 			}
@@ -155,16 +154,11 @@ public class PlayerInput : MonoBehaviour
 
 	private bool CheckHitObjectWithTagList(string tag)
 	{
-		using (List<string>.Enumerator enumerator = this.tagList.GetEnumerator())
+		foreach (string listedTag in this.tagList)
 		{
-			while (enumerator.MoveNext())
+			if (listedTag == tag)
 			{
-				string current = enumerator.Current;
-				if (current == tag)
-				{
-					bool result = true;
-					return result;
-				}
+				return true;
 			}
 		}
 		return false;

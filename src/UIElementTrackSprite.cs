@@ -56,14 +56,14 @@ public class UIElementTrackSprite : MonoBehaviour {
 			if(mainCamera != null && thisTransform != null && canvasRect != null)
 			{
 
-				Vector2 WorldObject_ScreenPosition=mainCamera.WorldToViewportPoint(refSprite.transform.position);
+				Vector2 viewportPosition=mainCamera.WorldToViewportPoint(refSprite.transform.position);
 
 				// Maps viewport coordinates (0 to 1) to a position centred on the canvas. Example:
 				// with a canvas 800 wide, a viewport x of 0.75 gives 0.75 * 800 - 400 = 200.
-				Vector2 WorldObjectScreenPosition = new Vector2(WorldObject_ScreenPosition.x*canvasRect.sizeDelta.x-canvasRect.sizeDelta.x*0.5f, WorldObject_ScreenPosition.y*canvasRect.sizeDelta.y-canvasRect.sizeDelta.y*0.5f);
+				Vector2 canvasPosition = new Vector2(viewportPosition.x*canvasRect.sizeDelta.x-canvasRect.sizeDelta.x*0.5f, viewportPosition.y*canvasRect.sizeDelta.y-canvasRect.sizeDelta.y*0.5f);
 				//				now you can set the position of the ui element
 				thisTransform.anchoredPosition3D =  Vector3.zero;
-				thisTransform.anchoredPosition = new Vector3(WorldObjectScreenPosition.x+offsets.x, WorldObjectScreenPosition.y+offsets.y);
+				thisTransform.anchoredPosition = new Vector3(canvasPosition.x+offsets.x, canvasPosition.y+offsets.y);
 			}else{
 				// If any reference is missing, this component removes itself and stops tracking
 				// for good.

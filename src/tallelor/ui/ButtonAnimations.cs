@@ -72,15 +72,13 @@ namespace tallelor.ui
 			this.startIconScale = new Vector2[this.icon.Length + 1];
 			this.thisTransform = base.transform;
 			this.startScale = this.thisTransform.localScale;
-			int num = 0;
-			Sprite[] array = this.icon;
-			for (int num2 = 0; num2 != array.Length; num2++)
+			int iconCount = 0;
+			foreach (Sprite iconSprite in this.icon)
 			{
-				Sprite x = array[num2];
-					if (x != null)
-					{
-						num++;
-					}
+				if (iconSprite != null)
+				{
+					iconCount++;
+				}
 			}
 			if (this.startAnimatedOut)
 			{
@@ -109,8 +107,7 @@ namespace tallelor.ui
 		/// </summary>
 		public void EnableButton(bool buttonEnabled)
 		{
-			BoxCollider boxCollider = base.gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider;
-            boxCollider.enabled = buttonEnabled;
+			base.gameObject.GetComponent<BoxCollider>().enabled = buttonEnabled;
 		}
 
 		public void CheckStartState()
@@ -125,15 +122,13 @@ namespace tallelor.ui
 
 		public void UpState()
 		{
-			int num = 0;
-			Sprite[] array = this.icon;
-			for (int num2 = 0; num2 != array.Length; num2++)
+			int iconCount = 0;
+			foreach (Sprite iconSprite in this.icon)
 			{
-				Sprite x = array[num2];
-					if (x != null)
-					{
-						num++;
-					}
+				if (iconSprite != null)
+				{
+					iconCount++;
+				}
 			}
 			if (this.looper != null)
 			{
@@ -224,11 +219,9 @@ namespace tallelor.ui
 
 		public void DeActivateAllConnectedRadioButtons()
 		{
-			ButtonAnimations[] array = this.connectedRadioButtons;
-			for (int num = 0; num != array.Length; num++)
+			foreach (ButtonAnimations radioButton in this.connectedRadioButtons)
 			{
-				ButtonAnimations buttonAnimations = array[num];
-					buttonAnimations.UpState();
+				radioButton.UpState();
 			}
 		}
 
