@@ -56,10 +56,6 @@ public class CanvasPFXManager : MonoBehaviour {
     public IEnumerator SetTarget(GameObject pfxObject, RectTransform target, DisplayOrder order, float delay) {
         CanvasPFXTrackUIElement trackScript = pfxObject.AddComponent<CanvasPFXTrackUIElement>();
 
-        Camera c = ReturnCamera(order);
-        
-
-        
         trackScript.SetPFXCamera(ReturnCamera(order));
         trackScript.SetLayer(ReturnLayer(order));
         trackScript.SetCanvasRect(GetRequiredCanvasRect(order));

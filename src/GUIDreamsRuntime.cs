@@ -89,8 +89,7 @@ public class GUIDreamsRuntime : MonoBehaviour {
     /// wrong path leaves e null and throws.
     /// </summary>
     void LoadAnimationDataFromPrefab(string locationandname, GUIElement.Action action, GameObject gameObjectReference, GUIElement.IsCanvasObject ico) {
-        UnityEngine.Object o = Resources.Load(locationandname, typeof(GUIElement));
-        GUIElement e = (GUIElement)o;
+        GUIElement e = (GUIElement)Resources.Load(locationandname, typeof(GUIElement));
 
         switch (action) {
             case GUIElement.Action.AnimateDown:
@@ -131,8 +130,7 @@ public class GUIDreamsRuntime : MonoBehaviour {
     /// A failed load assigns null, which clears the image's sprite.
     /// </summary>
     void SwitchImage(Image holder, string location) {
-        UnityEngine.Object o = Resources.Load(location, typeof(Sprite));
-        holder.sprite = (Sprite)o;
+        holder.sprite = (Sprite)Resources.Load(location, typeof(Sprite));
     }
 
     /// <summary>
@@ -179,7 +177,7 @@ public class GUIDreamsRuntime : MonoBehaviour {
                 switch (loopType) {
                     case GUIElement.LoopType.Clamp:
                         if (loopCount <= 0) {
-                            LeanTween.moveLocal(gameObjectReference, pos, time).setDelay(delay).setEase(easing).setEase(easing).setLoopClamp();
+                            LeanTween.moveLocal(gameObjectReference, pos, time).setDelay(delay).setEase(easing).setLoopClamp();
                         }
                         else {
                             LeanTween.moveLocal(gameObjectReference, pos, time).setDelay(delay).setEase(easing).setLoopClamp().setLoopCount(loopCount);
@@ -214,10 +212,10 @@ public class GUIDreamsRuntime : MonoBehaviour {
                 switch (loopType) {
                     case GUIElement.LoopType.Clamp:
                         if (loopCount <= 0) {
-                            LeanTween.rotateLocal(gameObjectReference, rot, time).setDelay(delay).setEase(easing).setEase(easing).setLoopClamp();
+                            LeanTween.rotateLocal(gameObjectReference, rot, time).setDelay(delay).setEase(easing).setLoopClamp();
                         }
                         else {
-                            LeanTween.rotateLocal(gameObjectReference, rot, time).setDelay(delay).setEase(easing).setEase(easing).setLoopClamp().setLoopCount(loopCount);
+                            LeanTween.rotateLocal(gameObjectReference, rot, time).setDelay(delay).setEase(easing).setLoopClamp().setLoopCount(loopCount);
                         }
                         break;
 

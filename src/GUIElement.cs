@@ -450,7 +450,7 @@ public class GUIElement : MonoBehaviour {
 			//checks to see if the time should be updated and adds this to the flag
 			if(item.loop)
 			{
-				if((int)item.looptype == 0)
+				if(item.looptype == LoopType.PingPong)
 				{
 					totalTime = totalTime + item.time*item.loopCount;
 				}else{

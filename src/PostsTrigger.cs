@@ -36,7 +36,6 @@ public class PostsTrigger : MonoBehaviour
 	
 	void Highlight()
 	{
-		float alpha = thisMaterial.color.a;	
 		LeanTween.color(this.gameObject, Color.white, 1.0f).setLoopPingPong().setLoopCount(2);
 		LeanTween.color(thisTextMesh.gameObject, textColor, 1.0f).setLoopPingPong().setLoopCount(2);
 	}

@@ -31,15 +31,13 @@ public class QuestionParses : MonoBehaviour
 	{
 		// Kept across scene loads so the pools and playCount last the whole session.
 		DontDestroyOnLoad(gameObject);
-		Object TextAsset = Resources.Load("questions", typeof(TextAsset));
-		qs = TextAsset as TextAsset;
+		qs = Resources.Load("questions", typeof(TextAsset)) as TextAsset;
 		CreateQuestionPool();
 	}
 
 	public int ReturnPlayCount()
 	{
-		int _tempCount = playCount;
-		return _tempCount;
+		return playCount;
 	}
 	
 	public void IncreasePlayCount()

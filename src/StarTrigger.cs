@@ -50,7 +50,6 @@ public class StarTrigger : MonoBehaviour {
 
     void Highlight()
     {
-        float alpha = thisMaterial.color.a;
         LeanTween.alpha(this.gameObject, 1f, 0.4f).setLoopPingPong().setLoopCount(2);
         guiElement.Highlight();
     }

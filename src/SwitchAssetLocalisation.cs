@@ -32,8 +32,7 @@ public class SwitchAssetLocalisation : MonoBehaviour {
 	private void CheckLanguage()
 	{
 
-		LocalisationData.Languages newLanguage = LocalisationController.Instance.ReturnActiveLanguage();
-		activeLanguage = newLanguage;
+		activeLanguage = LocalisationController.Instance.ReturnActiveLanguage();
 		switch (assetType) {
 			case BaseAssetType.Image:
 				UpdateImage();
@@ -51,8 +50,7 @@ public class SwitchAssetLocalisation : MonoBehaviour {
 	{
 		// Loads from Resources under baseAssetPath. A missing asset gives null, which clears the
 		// sprite.
-		Object i = Resources.Load(baseAssetPath + p, typeof(Sprite));
-		return i as Sprite;
+		return Resources.Load(baseAssetPath + p, typeof(Sprite)) as Sprite;
 	}
 
 	void OnDisable()
