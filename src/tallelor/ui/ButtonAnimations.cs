@@ -162,14 +162,12 @@ namespace tallelor.ui
             this.EnableButton(false);
 			yield return new WaitForSeconds(delay);
 			this.AnimateOut();
-			yield break;
 		}
 
 		public IEnumerator AnimateIn(float delay)
 		{
 			yield return new WaitForSeconds(delay);
 			this.AnimateIn();
-			yield break;
 		}
 
 		public void AnimateIn()
